@@ -1,0 +1,17 @@
+namespace Telvilor.SiteKeeper.Controls
+{
+    public class DisplayStatusColumn : TextAndImageColumn
+    {
+        public DisplayStatusColumn()
+        {
+            // This replaces the TextAndImageCell template set by the base constructor.
+            this.CellTemplate = new DisplayStatusCell();
+        }
+
+        public override object Clone()
+        {
+            DisplayStatusColumn columnClone = base.Clone() as DisplayStatusColumn;
+            return columnClone;
+        }
+    }
+}

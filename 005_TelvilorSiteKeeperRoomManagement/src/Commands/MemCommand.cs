@@ -1,0 +1,64 @@
+using System;
+using System.IO;
+using System.Linq;
+using Telvilor.KNet.Connectivity;
+
+namespace Telvilor.SiteKeeper.RoomManagement.Commands
+{
+    /// <summary>
+    /// Managing MEM query commands and logging the reported value
+    /// </summary>
+    internal class MemCommand : RoomCommand
+    {
+        #region ctor
+
+        public MemCommand(IPConnection connection, CompleteParserHandlerDelegate handler)
+            : base(connection, handler)
+        {
+            Name = string.Format("{0}?", "MEM");
+        }
+
+        #endregion
+       
+        public override void ParseResponse(string response)
+        {
+            if (!string.IsNullOrWhiteSpace(response))
+            {
+                
+                    try
+                    {
+                        // Split treats "MEM" as the separator characters 'M', 'E' and 'M', not as
+                        // a substring, so any of those letters splits the reply and the last piece
+                        // after one is used.
+                        if (response.ToUpper().Contains("MEM") &&
+                            response.Split("MEM".ToCharArray()).Count() > 1)
+                        {
+                            //get and log the memstat
+                            string memstat = response.Split("MEM".ToCharArray()).LastOrDefault();
+                            if (!string.IsNullOrWhiteSpace(memstat))
+                            {
+                                // Only digits are kept, so "MEM 1,024 KB" logs "1024", and a tail
+                                // without digits writes an empty value.
+                                string stat = new string(memstat.Where(x => char.IsDigit(x)).ToArray());
+                                string txtPath = Path.Combine(
+                                    Environment.GetFolderPath(Environment.SpecialFolder.Desktop), "MemLog.txt");
+                                // Appends to the desktop file, creating it if absent; any write
+                                // failure is swallowed by the catch below.
+                                using (StreamWriter sw = new StreamWriter(txtPath, true))
+                                    sw.Write(Environment.NewLine + DateTime.Now + " - " + "MEM" + ":" + stat);
+                            }
+                        }
+                    }
+                    catch (Exception)
+                    {
+                    }
+                
+            }
+            // The handler always reports success, even when nothing was parsed or logged.
+            if (_handler != null)
+                _handler(true);
+        }
+    }
+
+   
+}
