@@ -685,6 +685,12 @@ namespace Telvilor.SiteKeeper.RoomManagement
 
                 if (this.loginFails) 
                     this.ExecutesLoginCommands();
+
+                if (iniFileData != null && iniFileData.ExistPowerQuery)
+                    this.ExecuteCommand("Display_Status");
+
+                if (iniFileData != null && iniFileData.ExistLampHourQuery)
+                    this.ExecuteCommand("Display_Lamp_Life");
             }
         }
 

@@ -33,6 +33,26 @@ namespace Telvilor.SiteKeeper.RoomManagement
         /// <summary>
         /// waitng for first change status of the room to occurre. Relevent only for rooms.
         /// </summary>
-        Waiting
+        Waiting,
+
+        /// <summary>
+        /// The display is powered off.
+        /// </summary>
+        Idle,
+
+        /// <summary>
+        /// The display is powered on.
+        /// </summary>
+        On,
+
+        /// <summary>
+        /// The device reported an alert.
+        /// </summary>
+        Alert,
+
+        /// <summary>
+        /// The room has no configuration to report on.
+        /// </summary>
+        NotConfigured
     }
 }

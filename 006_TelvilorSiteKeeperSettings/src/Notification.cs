@@ -11,7 +11,10 @@ namespace Telvilor.SiteKeeper.Settings
     /// </summary>
     public enum SeverityType
     {
-        Any,
+        Unknown = -3,
+        None = -2,
+        Information = -1,
+        Any = 0,
         Normal,
         High,
     }

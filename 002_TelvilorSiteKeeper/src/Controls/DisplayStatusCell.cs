@@ -40,19 +40,19 @@ namespace Telvilor.SiteKeeper.Controls
             
 			switch (value.Status)
             {
-                case Status.Error:
+                case Status.ERROR:
                     image = Telvilor.SiteKeeper.Properties.Resources.error;
                     break;
                 case Status.Idle:
                     image = Telvilor.SiteKeeper.Properties.Resources.ico_idle;
                     break;
-                case Status.Notice:
+                case Status.NOTICE:
                     image = Telvilor.SiteKeeper.Properties.Resources.Notice;                      
                     break;
                 case Status.On:
                     image = Telvilor.SiteKeeper.Properties.Resources.ico_on;
                     break;
-                case Status.Warning:
+                case Status.WARNING:
                     image = Telvilor.SiteKeeper.Properties.Resources.warning;
                     break;
                 // Alert shares the warning icon.
@@ -60,7 +60,7 @@ namespace Telvilor.SiteKeeper.Controls
                     image = Telvilor.SiteKeeper.Properties.Resources.warning;
                     break;
                 // Unknown and any unlisted status show the error icon.
-                case Status.Unknown:
+                case Status.UNKNOWN:
                 default:
                     image = Telvilor.SiteKeeper.Properties.Resources.error;
                     break;

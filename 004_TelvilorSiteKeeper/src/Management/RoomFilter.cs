@@ -19,7 +19,7 @@ namespace Telvilor.SiteKeeper.Management
 			// Four empty octets match any dotted IP, so the default filter accepts all addresses.
 			this.IPOctets = new List<string>() { string.Empty, string.Empty, string.Empty, string.Empty };
 			this.Name = string.Empty;
-			this.Statuses = new List<Status>() { Status.Ok, Status.Warning, Status.Error};
+			this.Statuses = new List<Status>() { Status.OK, Status.WARNING, Status.ERROR};
 		}
 	}
 }
