@@ -19,6 +19,7 @@ namespace Telvilor.SiteKeeper.RoomManagement
 
         private RoomDeviceListener listener;
         private ManualResetEvent commandEvent;
+        private readonly object commandLock = new object();
         private Dictionary<string, RoomCommand> roomCommands;
 
 
@@ -616,6 +617,9 @@ namespace Telvilor.SiteKeeper.RoomManagement
         /// </summary>
         private void ExecuteCommand(string commandName, string[] parameters)
         {
+            // The poll, turn on and shutdown workers share the listener and commandEvent, so their
+            // commands take turns.
+            lock (this.commandLock)
             for (int i = 0; i < 2; i++)
             {
                 if (i != 0)

@@ -1,0 +1,231 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Telvilor.SiteKeeper;
+using Telvilor.SiteKeeper.Dialogs;
+using Telvilor.SiteKeeper.Management;
+using Telvilor.SiteKeeper.RoomManagement;
+using Telvilor.SiteKeeper.RoomManagement.Exceptions;
+using Xunit;
+
+namespace SiteKeeper.Tests
+{
+    /// <summary>
+    /// Drives the main window's own handlers under Xvfb; message boxes are answered here.
+    /// </summary>
+    public class MainFormTests : ManagerFixture
+    {
+        protected readonly List<string> messages = new List<string>();
+        protected DialogResult answer = DialogResult.OK;
+        protected readonly MainForm form;
+
+        public MainFormTests()
+        {
+            MainForm.ShowMessage = (text, buttons) => { messages.Add(text); return answer; };
+            // A Windows Forms context on the test's thread would hold xunit's own continuations.
+            WindowsFormsSynchronizationContext.AutoInstall = false;
+            form = new MainForm();
+            form.Show();
+        }
+
+        public override void Dispose()
+        {
+            form.Dispose();
+            base.Dispose();
+        }
+
+        /// <summary>
+        /// Runs the window's messages until the condition holds.
+        /// </summary>
+        protected static void Pump(Func<bool> condition, int seconds = 30)
+        {
+            DateTime end = DateTime.Now.AddSeconds(seconds);
+            while (!condition())
+            {
+                Assert.True(DateTime.Now < end, "Timed out.");
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+        }
+
+        private TreeNode Node(string text)
+        {
+            return form.tvSites.Nodes[0].Nodes.Cast<TreeNode>().Concat(form.tvSites.Nodes.Cast<TreeNode>())
+                .Concat(form.tvSites.Nodes[0].Nodes.Cast<TreeNode>().SelectMany(x => x.Nodes.Cast<TreeNode>()))
+                .First(x => x.Text == text);
+        }
+
+        private List<string> GridIPs()
+        {
+            return form.dgvRooms.Rows.Cast<DataGridViewRow>().Select(x => ((Room)x.DataBoundItem).IP).ToList();
+        }
+
+        [Fact]
+        public void SitesAreAddedRenamedAndRemoved()
+        {
+            Assert.True(form.AddSite("Site B"));
+            Assert.False(form.AddSite("Site B"));
+            Assert.Single(messages);
+
+            Assert.True(form.RenameNode(Node("Site B"), "Site C"));
+            Assert.NotNull(manager.GetConfigurationSites().SingleOrDefault(x => x.SiteName == "Site C"));
+            Assert.False(form.RenameNode(Node("Site C"), SITE));
+            Assert.Equal(2, messages.Count);
+            Assert.True(form.RenameNode(Node("New Location"), "Campus"));
+            Assert.Equal("Campus", manager.GetConfigurationRoot());
+
+            form.tvSites.SelectedNode = Node("Site C");
+            form.btnRemoveSite.PerformClick();
+            Assert.Null(manager.GetConfigurationSites().SingleOrDefault(x => x.SiteName == "Site C"));
+            Assert.Equal(new[] { SITE }, form.tvSites.Nodes[0].Nodes.Cast<TreeNode>().Select(x => x.Text));
+        }
+
+        [Fact]
+        public void SelectingANodeAndTheFilterNarrowTheRoomList()
+        {
+            form.AddSite("Site B");
+            form.AddRoom(SITE, "127.0.0.2", "Hall", "", "");
+            form.AddRoom("Site B", "127.0.0.3", "Lab", "", "");
+            form.AddRoom("Site B", "127.0.0.4", "Library", "", "");
+            manager.GetAllRooms().ForEach(x => x.RoomStatus.SetValue(Status.OK, string.Empty));
+
+            form.tvSites.SelectedNode = Node("Site B");
+            Assert.Equal(new[] { "127.0.0.3", "127.0.0.4" }, GridIPs());
+
+            form.tbxNameFilter.Text = "lib";
+            Assert.Equal(new[] { "127.0.0.4" }, GridIPs());
+
+            form.tbxNameFilter.Text = string.Empty;
+            manager.GetAllRooms().First(x => x.IP == "127.0.0.3").RoomStatus.SetValue(Status.NOTICE, string.Empty);
+            form.clbStatusFilter.SetItemChecked(form.clbStatusFilter.Items.IndexOf(Status.NOTICE), false);
+            form.ApplyRoomFilter();
+            Assert.Equal(new[] { "127.0.0.4" }, GridIPs());
+
+            form.tvSites.SelectedNode = Node("Hall (127.0.0.2)");
+            Assert.Equal(new[] { "127.0.0.2" }, GridIPs());
+        }
+
+        [Fact]
+        public void AddRoomDialogRefusesAnEmptyIPOrName()
+        {
+            using (AddRoomDialog dialog = new AddRoomDialog(new List<string> { SITE }, SITE))
+            {
+                dialog.Show();
+                dialog.tbxName.Text = "Hall";
+                dialog.btnOK.PerformClick();
+                Assert.Equal(DialogResult.None, dialog.DialogResult);
+
+                IPOctets(dialog).Zip(new[] { "127", "0", "0", "2" }, (box, text) => box.Text = text).ToList();
+                dialog.tbxName.Text = " ";
+                dialog.btnOK.PerformClick();
+                Assert.Equal(DialogResult.None, dialog.DialogResult);
+                Assert.Equal(2, messages.Count);
+
+                dialog.tbxName.Text = "Hall";
+                dialog.btnOK.PerformClick();
+                Assert.Equal(DialogResult.OK, dialog.DialogResult);
+                Assert.Equal("127.0.0.2", dialog.IP);
+                Assert.Equal(SITE, dialog.Site);
+            }
+        }
+
+        private static IEnumerable<TextBoxBase> IPOctets(AddRoomDialog dialog)
+        {
+            return dialog.ipRoom.Controls.OfType<TextBoxBase>();
+        }
+
+        [Fact]
+        public void RoomMenuPollsTurnsOnAndDeletes()
+        {
+            KNetStandIn device = StartDevice("127.0.0.2", "--macros ON");
+            form.AddRoom(SITE, "127.0.0.2", "Hall", "", "");
+
+            form.mnuRefreshAll.PerformClick();
+            Pump(() => pollComplete.WaitOne(0));
+            form.dgvRooms.CurrentCell = form.dgvRooms.Rows[0].Cells[0];
+            Assert.True(form.mnuTurnOn.Enabled);
+            Assert.False(form.mnuShutDown.Enabled);
+
+            form.mnuTurnOn.PerformClick();
+            device.WaitFor("-> ROOM-ON OK");
+            form.mnuRefreshRoom.PerformClick();
+            device.WaitFor("<- #STATUS?");
+
+            form.mnuDeleteRoom.PerformClick();
+            Assert.Empty(manager.GetAllRooms());
+            Assert.Empty(GridIPs());
+        }
+
+        [Fact]
+        public void LogExceptionOfARoomJobIsShown()
+        {
+            form.RunRoomAction(ip => manager.PollRoom(ip, false));
+            Assert.Empty(messages);
+
+            form.AddRoom(SITE, "127.0.0.2", "Hall", "", "");
+            form.dgvRooms.CurrentCell = form.dgvRooms.Rows[0].Cells[0];
+            form.RunRoomAction(ip => manager.PollRoom("127.0.0.99", false));
+            Assert.Equal(new[] { "Does not exist Room with such IP." }, messages);
+        }
+
+        [Fact]
+        public void ConfigurationIsSavedOpenedAndAskedForBeforeItIsDropped()
+        {
+            StartDevice("127.0.0.2");
+            string path = Path.Combine(Path.GetTempPath(), "sitekeeper-test.xml");
+            form.AddRoom(SITE, "127.0.0.2", "Hall", "Main hall", "");
+
+            // A change against the empty configuration is asked about; Cancel keeps it.
+            answer = DialogResult.Cancel;
+            Assert.False(form.AskToSave());
+            Assert.Single(messages);
+
+            form.SaveConfiguration(path);
+            Assert.True(form.AskToSave());
+            Assert.Single(messages);
+
+            form.NewConfiguration();
+            Assert.Empty(manager.GetAllRooms());
+            Assert.Null(form.ConfigurationPath);
+
+            form.OpenConfiguration(path);
+            Room room = manager.GetAllRooms().Single();
+            Assert.Equal("Main hall", room.Description);
+            Assert.Equal(path, form.ConfigurationPath);
+            Assert.Equal(SITE, form.tvSites.Nodes[0].Nodes[0].Text);
+            Pump(() => room.RoomStatus.Status == Status.OK);
+
+            manager.AddSite("Site B");
+            answer = DialogResult.No;
+            Assert.True(form.AskToSave());
+            Assert.Equal(2, messages.Count);
+
+            File.WriteAllText(path, "not a configuration");
+            form.OpenConfiguration(path);
+            Assert.Equal(3, messages.Count);
+        }
+
+        [Fact]
+        public void MinimizingHidesTheWindowIntoTheTray()
+        {
+            manager.ConfigurationMinimizeToSysTry = false;
+            form.HideToTray();
+            Assert.True(form.Visible);
+
+            manager.ConfigurationMinimizeToSysTry = true;
+            form.HideToTray();
+            Assert.False(form.Visible);
+            Assert.True(form.notifyIcon.Visible);
+
+            typeof(MainForm).GetMethod("notifyIcon_DoubleClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(form, new object[] { form.notifyIcon, EventArgs.Empty });
+            Assert.True(form.Visible);
+            Assert.False(form.notifyIcon.Visible);
+            Assert.Equal(FormWindowState.Normal, form.WindowState);
+        }
+    }
+}
