@@ -43,6 +43,25 @@ namespace Telvilor.SiteKeeper
         private System.Windows.Forms.DataGridViewTextBoxColumn colDisplayLamp;
         private System.Windows.Forms.DataGridViewTextBoxColumn colDescription;
         internal System.Windows.Forms.NotifyIcon notifyIcon;
+        internal System.Windows.Forms.TabPage tabLog;
+        internal LogFilterControl logFilter;
+        private System.Windows.Forms.FlowLayoutPanel pnlLogButtons;
+        internal System.Windows.Forms.Button btnSelectAll;
+        internal System.Windows.Forms.Button btnDeselectAll;
+        internal System.Windows.Forms.Button btnMarkRead;
+        internal System.Windows.Forms.Button btnMarkUnread;
+        internal System.Windows.Forms.Button btnDeleteLogs;
+        internal System.Windows.Forms.Button btnExport;
+        internal System.Windows.Forms.DataGridView dgvLog;
+        private System.Windows.Forms.DataGridViewTextBoxColumn colLogDate;
+        private System.Windows.Forms.DataGridViewTextBoxColumn colLogTime;
+        private AlertSeverityColumn colLogSeverity;
+        private System.Windows.Forms.DataGridViewTextBoxColumn colLogIP;
+        private System.Windows.Forms.DataGridViewTextBoxColumn colLogGroup;
+        private System.Windows.Forms.DataGridViewTextBoxColumn colLogType;
+        private System.Windows.Forms.DataGridViewTextBoxColumn colLogDetails;
+        private System.Windows.Forms.DataGridViewTextBoxColumn colLogRead;
+        private System.Windows.Forms.DataGridViewTextBoxColumn colMessages;
         #endregion
 
         /// <summary>
@@ -108,6 +127,25 @@ namespace Telvilor.SiteKeeper
             this.colDisplayLamp = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.colDescription = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.notifyIcon = new System.Windows.Forms.NotifyIcon(this.components);
+            this.tabLog = new System.Windows.Forms.TabPage();
+            this.logFilter = new LogFilterControl();
+            this.pnlLogButtons = new System.Windows.Forms.FlowLayoutPanel();
+            this.btnSelectAll = new System.Windows.Forms.Button();
+            this.btnDeselectAll = new System.Windows.Forms.Button();
+            this.btnMarkRead = new System.Windows.Forms.Button();
+            this.btnMarkUnread = new System.Windows.Forms.Button();
+            this.btnDeleteLogs = new System.Windows.Forms.Button();
+            this.btnExport = new System.Windows.Forms.Button();
+            this.dgvLog = new System.Windows.Forms.DataGridView();
+            this.colLogDate = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.colLogTime = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.colLogSeverity = new AlertSeverityColumn();
+            this.colLogIP = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.colLogGroup = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.colLogType = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.colLogDetails = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.colLogRead = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.colMessages = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.SuspendLayout();
             // 
             // mnuMain
@@ -246,6 +284,7 @@ namespace Telvilor.SiteKeeper
             this.tabMain.Dock = System.Windows.Forms.DockStyle.Fill;
             this.tabMain.TabIndex = 0;
             this.tabMain.Controls.Add(this.tabRooms);
+            this.tabMain.Controls.Add(this.tabLog);
             this.tabMain.Name = "tabMain";
             // 
             // tabRooms
@@ -308,7 +347,7 @@ namespace Telvilor.SiteKeeper
             this.dgvRooms.AllowUserToAddRows = false;
             this.dgvRooms.AllowUserToDeleteRows = false;
             this.dgvRooms.AutoGenerateColumns = false;
-            this.dgvRooms.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] { this.colName, this.colIP, this.colRoomStatus, this.colDisplayStatus, this.colDisplayLamp, this.colDescription });
+            this.dgvRooms.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] { this.colName, this.colIP, this.colRoomStatus, this.colDisplayStatus, this.colDisplayLamp, this.colMessages, this.colDescription });
             this.dgvRooms.Dock = System.Windows.Forms.DockStyle.Fill;
             this.dgvRooms.MultiSelect = false;
             this.dgvRooms.ReadOnly = true;
@@ -316,6 +355,7 @@ namespace Telvilor.SiteKeeper
             this.dgvRooms.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
             this.dgvRooms.TabIndex = 1;
             this.dgvRooms.SelectionChanged += new System.EventHandler(this.dgvRooms_SelectionChanged);
+            this.dgvRooms.CellFormatting += new System.Windows.Forms.DataGridViewCellFormattingEventHandler(this.dgvRooms_CellFormatting);
             this.dgvRooms.Name = "dgvRooms";
             // 
             // colName
@@ -355,6 +395,134 @@ namespace Telvilor.SiteKeeper
             // 
             this.notifyIcon.Text = "SiteKeeper";
             this.notifyIcon.DoubleClick += new System.EventHandler(this.notifyIcon_DoubleClick);
+            // 
+            // tabLog
+            // 
+            this.tabLog.Text = "Event Log";
+            this.tabLog.Controls.Add(this.dgvLog);
+            this.tabLog.Controls.Add(this.pnlLogButtons);
+            this.tabLog.Controls.Add(this.logFilter);
+            this.tabLog.Name = "tabLog";
+            // 
+            // logFilter
+            // 
+            this.logFilter.Dock = System.Windows.Forms.DockStyle.Top;
+            this.logFilter.Size = new System.Drawing.Size(786, 84);
+            this.logFilter.TabIndex = 0;
+            this.logFilter.Name = "logFilter";
+            // 
+            // pnlLogButtons
+            // 
+            this.pnlLogButtons.Dock = System.Windows.Forms.DockStyle.Bottom;
+            this.pnlLogButtons.Size = new System.Drawing.Size(786, 30);
+            this.pnlLogButtons.Controls.Add(this.btnSelectAll);
+            this.pnlLogButtons.Controls.Add(this.btnDeselectAll);
+            this.pnlLogButtons.Controls.Add(this.btnMarkRead);
+            this.pnlLogButtons.Controls.Add(this.btnMarkUnread);
+            this.pnlLogButtons.Controls.Add(this.btnDeleteLogs);
+            this.pnlLogButtons.Controls.Add(this.btnExport);
+            this.pnlLogButtons.Name = "pnlLogButtons";
+            // 
+            // btnSelectAll
+            // 
+            this.btnSelectAll.AutoSize = true;
+            this.btnSelectAll.Text = "Select All Log events";
+            this.btnSelectAll.Click += new System.EventHandler(this.btnSelectAll_Click);
+            this.btnSelectAll.Name = "btnSelectAll";
+            // 
+            // btnDeselectAll
+            // 
+            this.btnDeselectAll.AutoSize = true;
+            this.btnDeselectAll.Text = "Deselect All Log events";
+            this.btnDeselectAll.Click += new System.EventHandler(this.btnDeselectAll_Click);
+            this.btnDeselectAll.Name = "btnDeselectAll";
+            // 
+            // btnMarkRead
+            // 
+            this.btnMarkRead.AutoSize = true;
+            this.btnMarkRead.Text = "Mark as Read";
+            this.btnMarkRead.Click += new System.EventHandler(this.btnMarkRead_Click);
+            this.btnMarkRead.Name = "btnMarkRead";
+            // 
+            // btnMarkUnread
+            // 
+            this.btnMarkUnread.AutoSize = true;
+            this.btnMarkUnread.Text = "Mark as Unread";
+            this.btnMarkUnread.Click += new System.EventHandler(this.btnMarkUnread_Click);
+            this.btnMarkUnread.Name = "btnMarkUnread";
+            // 
+            // btnDeleteLogs
+            // 
+            this.btnDeleteLogs.AutoSize = true;
+            this.btnDeleteLogs.Text = "Delete Selected Logs";
+            this.btnDeleteLogs.Click += new System.EventHandler(this.btnDeleteLogs_Click);
+            this.btnDeleteLogs.Name = "btnDeleteLogs";
+            // 
+            // btnExport
+            // 
+            this.btnExport.AutoSize = true;
+            this.btnExport.Text = "Export";
+            this.btnExport.Click += new System.EventHandler(this.btnExport_Click);
+            this.btnExport.Name = "btnExport";
+            // 
+            // dgvLog
+            // 
+            this.dgvLog.AllowUserToAddRows = false;
+            this.dgvLog.AllowUserToDeleteRows = false;
+            this.dgvLog.AutoGenerateColumns = false;
+            this.dgvLog.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] { this.colLogDate, this.colLogTime, this.colLogSeverity, this.colLogIP, this.colLogGroup, this.colLogType, this.colLogDetails, this.colLogRead });
+            this.dgvLog.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.dgvLog.ReadOnly = true;
+            this.dgvLog.RowHeadersVisible = false;
+            this.dgvLog.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
+            this.dgvLog.TabIndex = 1;
+            this.dgvLog.Name = "dgvLog";
+            // 
+            // colLogDate
+            // 
+            this.colLogDate.DataPropertyName = "Date";
+            this.colLogDate.HeaderText = "Date";
+            // 
+            // colLogTime
+            // 
+            this.colLogTime.DataPropertyName = "Time";
+            this.colLogTime.HeaderText = "Time";
+            // 
+            // colLogSeverity
+            // 
+            this.colLogSeverity.DataPropertyName = "Severity";
+            this.colLogSeverity.HeaderText = "Severity";
+            // 
+            // colLogIP
+            // 
+            this.colLogIP.DataPropertyName = "IP";
+            this.colLogIP.HeaderText = "IP";
+            // 
+            // colLogGroup
+            // 
+            this.colLogGroup.DataPropertyName = "Name";
+            this.colLogGroup.HeaderText = "Group";
+            // 
+            // colLogType
+            // 
+            this.colLogType.DataPropertyName = "EventType";
+            this.colLogType.HeaderText = "Type";
+            // 
+            // colLogDetails
+            // 
+            this.colLogDetails.DataPropertyName = "Details";
+            this.colLogDetails.HeaderText = "Details";
+            this.colLogDetails.AutoSizeMode = System.Windows.Forms.DataGridViewAutoSizeColumnMode.Fill;
+            // 
+            // colLogRead
+            // 
+            this.colLogRead.DataPropertyName = "ReadFlag";
+            this.colLogRead.HeaderText = "Read";
+            this.colLogRead.Width = 40;
+            // 
+            // colMessages
+            // 
+            this.colMessages.HeaderText = "Messages";
             // 
             // MainForm
             // 

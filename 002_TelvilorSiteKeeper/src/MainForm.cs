@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using Telvilor.SiteKeeper.DB;
+using Telvilor.SiteKeeper.DB.Exceptions;
 using Telvilor.SiteKeeper.Dialogs;
 using Telvilor.SiteKeeper.Localization;
 using Telvilor.SiteKeeper.Management;
@@ -20,6 +22,15 @@ namespace Telvilor.SiteKeeper
         private const string FILE_FILTER = "SiteKeeper configuration (*.xml)|*.xml|All files (*.*)|*.*";
         private const string MESS_SITE_TAKEN = "A site with this name already exists.";
         private const string MESS_SAVE_CHANGES = "Save the changes to the configuration?";
+        private const string MESS_EXPORT_COMPLETE = "The event log is exported.";
+        private const string EXPORT_FILTER = "Excel files (*.xls)|*.xls";
+
+        /// <summary>
+        /// The room list's message column, by DBManager.MessageStatus.
+        /// </summary>
+        private static readonly string[] MESSAGE_STATUS_TEXTS = { "Unread", "Read", "None" };
+
+        private readonly AlertGroupManager alertGroupManager = new AlertGroupManager(Path.Combine(Application.StartupPath, "AlertGroups.xml"));
 
         /// <summary>
         /// Shows a message box; tests put their own answer in its place.
@@ -44,11 +55,19 @@ namespace Telvilor.SiteKeeper
             Manager.Instance.RoomFilter.Statuses = clbStatusFilter.CheckedItems.Cast<Status>().ToList();
             Manager.Instance.RefreshRequired += Manager_RefreshRequired;
             Manager.Instance.DeviceRequestCompleteEvent += Manager_DeviceRequestComplete;
+            Manager.Instance.DeviceAlertResponseEvent += Manager_DeviceAlertResponse;
+            Manager.Instance.DeviceRequestErrorEvent += Manager_DeviceRequestError;
+            ExcelExporter.Instance.ExportComplete += ExcelExporter_ExportComplete;
             Disposed += (sender, e) =>
             {
                 Manager.Instance.RefreshRequired -= Manager_RefreshRequired;
                 Manager.Instance.DeviceRequestCompleteEvent -= Manager_DeviceRequestComplete;
+                Manager.Instance.DeviceAlertResponseEvent -= Manager_DeviceAlertResponse;
+                Manager.Instance.DeviceRequestErrorEvent -= Manager_DeviceRequestError;
+                ExcelExporter.Instance.ExportComplete -= ExcelExporter_ExportComplete;
             };
+            logFilter.OnFilterChange += RefreshLog;
+            logFilter.InitControls(alertGroupManager.AlertTypes);
             BuildSiteTree();
         }
 
@@ -300,6 +319,124 @@ namespace Telvilor.SiteKeeper
 
         #endregion
 
+        #region Event log
+
+        private void Manager_DeviceAlertResponse(string ip, string alertGroup, StatusInfo alertType, int severity)
+        {
+            DBManager.Instance.AddLogRecord(new LogRecord(ip, DateTime.Now, alertType.Description, alertType.Status.ToString(), alertGroup, severity, 0));
+            RefreshLog();
+        }
+
+        private void Manager_DeviceRequestError(LogException exc)
+        {
+            DBManager.Instance.AddLogRecord(new LogRecord(exc.IP, DateTime.Now, exc.Details, Status.ERROR.ToString(), exc.Group, exc.Severity, 0));
+            RefreshLog();
+        }
+
+        /// <summary>
+        /// Reads the log again through the log filter; the room list's message column follows.
+        /// </summary>
+        internal void RefreshLog()
+        {
+            if (IsDisposed)
+                return;
+            if (InvokeRequired)
+            {
+                BeginInvoke(new MethodInvoker(RefreshLog));
+                return;
+            }
+            DBManager.Instance.Filter = logFilter.GetFilter();
+            DBManager.Instance.FilterLogRecords();
+            dgvLog.DataSource = DBManager.Instance.LogRecords;
+            dgvRooms.Invalidate();
+        }
+
+        private void dgvRooms_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
+        {
+            if (e.ColumnIndex == colMessages.Index && e.RowIndex >= 0)
+                e.Value = MESSAGE_STATUS_TEXTS[(int)DBManager.Instance.GetMessageStatus(((Room)dgvRooms.Rows[e.RowIndex].DataBoundItem).IP)];
+        }
+
+        /// <summary>
+        /// Runs a log job on the selected records, then reads the log again.
+        /// </summary>
+        private void RunLogAction(Action<List<string>> action)
+        {
+            List<string> ids = dgvLog.SelectedRows.Cast<DataGridViewRow>().Select(x => ((LogRecord)x.DataBoundItem).LogID.ToString()).ToList();
+            if (ids.Count == 0)
+                return;
+            try
+            {
+                action(ids);
+            }
+            catch (DBManagerException ex)
+            {
+                ShowMessage(ex.Message, MessageBoxButtons.OK);
+            }
+            RefreshLog();
+        }
+
+        private void btnSelectAll_Click(object sender, EventArgs e)
+        {
+            dgvLog.SelectAll();
+        }
+
+        private void btnDeselectAll_Click(object sender, EventArgs e)
+        {
+            dgvLog.ClearSelection();
+        }
+
+        private void btnMarkRead_Click(object sender, EventArgs e)
+        {
+            RunLogAction(ids => DBManager.Instance.MarkAsReadLogRecords(ids, true));
+        }
+
+        private void btnMarkUnread_Click(object sender, EventArgs e)
+        {
+            RunLogAction(ids => DBManager.Instance.MarkAsReadLogRecords(ids, false));
+        }
+
+        private void btnDeleteLogs_Click(object sender, EventArgs e)
+        {
+            RunLogAction(DBManager.Instance.DeleteLogRecords);
+        }
+
+        private void btnExport_Click(object sender, EventArgs e)
+        {
+            using (SaveFileDialog dialog = new SaveFileDialog { Filter = EXPORT_FILTER })
+            {
+                if (dialog.ShowDialog(this) == DialogResult.OK)
+                    ExportLog(dialog.FileName);
+            }
+        }
+
+        /// <summary>
+        /// Writes the filtered log into an Excel file; ExportComplete says when it is written.
+        /// </summary>
+        internal void ExportLog(string path)
+        {
+            try
+            {
+                DBManager.Instance.ExportToExcel(File.Create(path));
+            }
+            catch (DBManagerException ex)
+            {
+                ShowMessage(ex.Message, MessageBoxButtons.OK);
+            }
+        }
+
+        private void ExcelExporter_ExportComplete(bool success)
+        {
+            if (IsDisposed)
+                return;
+            if (InvokeRequired)
+                BeginInvoke(new ExcelExporter.ExportCompleteDelegate(ExcelExporter_ExportComplete), success);
+            else
+                ShowMessage(MESS_EXPORT_COMPLETE, MessageBoxButtons.OK);
+        }
+
+        #endregion
+
         #region Configuration files
 
         internal void NewConfiguration()
@@ -482,6 +619,11 @@ namespace Telvilor.SiteKeeper
             btnAddSite.Text = LocalizationSiteKeeper.add;
             btnRemoveSite.Text = LocalizationSiteKeeper.delete;
             tabRooms.Text = LocalizationSiteKeeper.room_list;
+            tabLog.Text = LocalizationSiteKeeper.event_log;
+            btnSelectAll.Text = LocalizationSiteKeeper.select_all_logs;
+            btnDeselectAll.Text = LocalizationSiteKeeper.deselect_all_logs;
+            btnDeleteLogs.Text = LocalizationSiteKeeper.delete_selected_logs;
+            btnExport.Text = LocalizationSiteKeeper.export;
             lblFilterName.Text = LocalizationSiteKeeper.name;
             colName.HeaderText = LocalizationSiteKeeper.name;
             colRoomStatus.HeaderText = LocalizationSiteKeeper.room_status;

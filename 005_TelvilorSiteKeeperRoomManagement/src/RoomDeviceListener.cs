@@ -45,14 +45,12 @@ namespace Telvilor.SiteKeeper.RoomManagement
         }
 
         /// <summary>
-        /// Closes the connection, which ends a waiting receive, and waits for the thread to end.
+        /// Closes the connection, which ends a waiting receive and with it the thread.
         /// </summary>
         public void StopListen()
         {
             listening = false;
             connection.Disconnect();
-            if (listenThread != null && listenThread != Thread.CurrentThread)
-                listenThread.Join();
         }
 
         private void Listen()

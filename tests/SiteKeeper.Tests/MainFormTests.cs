@@ -6,6 +6,7 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Telvilor.SiteKeeper;
+using Telvilor.SiteKeeper.DB;
 using Telvilor.SiteKeeper.Dialogs;
 using Telvilor.SiteKeeper.Management;
 using Telvilor.SiteKeeper.RoomManagement;
@@ -22,12 +23,14 @@ namespace SiteKeeper.Tests
         protected readonly List<string> messages = new List<string>();
         protected DialogResult answer = DialogResult.OK;
         protected readonly MainForm form;
+        private readonly string databaseFile = Path.Combine(Path.GetTempPath(), "sitekeeper-" + Guid.NewGuid() + ".db");
 
         public MainFormTests()
         {
             MainForm.ShowMessage = (text, buttons) => { messages.Add(text); return answer; };
             // A Windows Forms context on the test's thread would hold xunit's own continuations.
             WindowsFormsSynchronizationContext.AutoInstall = false;
+            Program.InitDatabase(databaseFile);
             form = new MainForm();
             form.Show();
         }
@@ -36,6 +39,7 @@ namespace SiteKeeper.Tests
         {
             form.Dispose();
             base.Dispose();
+            File.Delete(databaseFile);
         }
 
         /// <summary>
@@ -154,6 +158,7 @@ namespace SiteKeeper.Tests
             device.WaitFor("-> ROOM-ON OK");
             form.mnuRefreshRoom.PerformClick();
             device.WaitFor("<- #STATUS?");
+            Pump(() => pollComplete.WaitOne(0));
 
             form.mnuDeleteRoom.PerformClick();
             Assert.Empty(manager.GetAllRooms());
@@ -226,6 +231,76 @@ namespace SiteKeeper.Tests
             Assert.True(form.Visible);
             Assert.False(form.notifyIcon.Visible);
             Assert.Equal(FormWindowState.Normal, form.WindowState);
+        }
+    
+
+        private List<LogRecord> LogRows()
+        {
+            return form.dgvLog.Rows.Cast<DataGridViewRow>().Select(x => (LogRecord)x.DataBoundItem).ToList();
+        }
+
+        private string MessageStatusOf(int row)
+        {
+            DataGridViewColumn column = form.dgvRooms.Columns.Cast<DataGridViewColumn>().Single(x => x.HeaderText == "Messages");
+            return (string)form.dgvRooms.Rows[row].Cells[column.Index].FormattedValue;
+        }
+
+        [Fact]
+        public void AlertsAndDeviceErrorsAreLoggedAndKeptInTheLogView()
+        {
+            KNetStandIn device = StartDevice("127.0.0.2");
+            form.AddRoom(SITE, "127.0.0.2", "Hall", "", "");
+            Assert.Equal("None", MessageStatusOf(0));
+            form.AddRoom(SITE, "127.0.0.9", "Missing", "", "");
+            form.mnuRefreshAll.PerformClick();
+            Pump(() => LogRows().Any(x => x.IP == "127.0.0.9"));
+            LogRecord error = LogRows().Single(x => x.IP == "127.0.0.9");
+            Assert.Equal("ERROR", error.EventType);
+            Assert.Equal("COMMUNICATION", error.Name);
+            Assert.Equal("High", error.Severity);
+
+            device.Type("PROJECTOR,POWER,WARNING,Lamp hot");
+            Pump(() => LogRows().Any(x => x.Details == "Lamp hot"));
+            LogRecord alert = LogRows().Single(x => x.Details == "Lamp hot");
+            Assert.Equal("127.0.0.2", alert.IP);
+            Assert.Equal("WARNING", alert.EventType);
+            Assert.Equal("POWER", alert.Name);
+            Assert.Equal(0, alert.ReadFlag);
+            Assert.Equal("Unread", MessageStatusOf(0));
+
+            form.tabMain.SelectedTab = form.tabLog;
+            form.btnSelectAll.PerformClick();
+            form.btnMarkRead.PerformClick();
+            Assert.All(LogRows(), x => Assert.Equal(1, x.ReadFlag));
+            Assert.Equal("Read", MessageStatusOf(0));
+            form.btnSelectAll.PerformClick();
+            form.btnMarkUnread.PerformClick();
+            Assert.All(LogRows(), x => Assert.Equal(0, x.ReadFlag));
+
+            form.btnDeselectAll.PerformClick();
+            Assert.Empty(form.dgvLog.SelectedRows);
+            form.dgvLog.Rows[0].Selected = true;
+            LogRecord deleted = LogRows()[0];
+            form.btnDeleteLogs.PerformClick();
+            Assert.DoesNotContain(LogRows(), x => x.LogID == deleted.LogID);
+
+            string file = databaseFile + ".xls";
+            form.ExportLog(file);
+            Pump(() => messages.Contains("The event log is exported."));
+            Assert.True(new FileInfo(file).Length > 0);
+            File.Delete(file);
+        }
+
+        [Fact]
+        public void LogFilterNarrowsTheLogView()
+        {
+            DBManager.Instance.AddLogRecord(new LogRecord("127.0.0.2", DateTime.Now, "Lamp hot", "WARNING", "POWER", 1, 0));
+            DBManager.Instance.AddLogRecord(new LogRecord("127.0.0.3", DateTime.Now, "No reply", "ERROR", "COMMUNICATION", 2, 0));
+            form.RefreshLog();
+            Assert.Equal(2, LogRows().Count);
+
+            form.logFilter.Controls.OfType<ComboBox>().Single().SelectedIndex = 2;
+            Assert.Equal(new[] { "No reply" }, LogRows().Select(x => x.Details));
         }
     }
 }
