@@ -62,6 +62,10 @@ namespace Telvilor.SiteKeeper
         private System.Windows.Forms.DataGridViewTextBoxColumn colLogDetails;
         private System.Windows.Forms.DataGridViewTextBoxColumn colLogRead;
         private System.Windows.Forms.DataGridViewTextBoxColumn colMessages;
+        internal System.Windows.Forms.ToolStripMenuItem mnuTools;
+        internal System.Windows.Forms.ToolStripMenuItem mnuLogin;
+        internal System.Windows.Forms.ToolStripMenuItem mnuLogout;
+        internal System.Windows.Forms.ToolStripMenuItem mnuPasswords;
         #endregion
 
         /// <summary>
@@ -146,13 +150,17 @@ namespace Telvilor.SiteKeeper
             this.colLogDetails = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.colLogRead = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.colMessages = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.mnuTools = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnuLogin = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnuLogout = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnuPasswords = new System.Windows.Forms.ToolStripMenuItem();
             this.SuspendLayout();
             // 
             // mnuMain
             // 
             this.mnuMain.Dock = System.Windows.Forms.DockStyle.Top;
             this.mnuMain.TabIndex = 0;
-            this.mnuMain.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { this.mnuFile, this.mnuRooms, this.mnuHelp });
+            this.mnuMain.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { this.mnuFile, this.mnuRooms, this.mnuTools, this.mnuHelp });
             this.mnuMain.Name = "mnuMain";
             // 
             // mnuFile
@@ -523,6 +531,28 @@ namespace Telvilor.SiteKeeper
             // colMessages
             // 
             this.colMessages.HeaderText = "Messages";
+            // 
+            // mnuTools
+            // 
+            this.mnuTools.Text = "Tools";
+            this.mnuTools.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] { this.mnuLogin, this.mnuLogout, this.mnuPasswords });
+            // 
+            // mnuLogin
+            // 
+            this.mnuLogin.Text = "Login";
+            this.mnuLogin.Click += new System.EventHandler(this.mnuLogin_Click);
+            // 
+            // mnuLogout
+            // 
+            this.mnuLogout.Text = "Logout";
+            this.mnuLogout.Click += new System.EventHandler(this.mnuLogout_Click);
+            this.mnuLogout.Enabled = false;
+            // 
+            // mnuPasswords
+            // 
+            this.mnuPasswords.Text = "Passwords";
+            this.mnuPasswords.Click += new System.EventHandler(this.mnuPasswords_Click);
+            this.mnuPasswords.Enabled = false;
             // 
             // MainForm
             // 

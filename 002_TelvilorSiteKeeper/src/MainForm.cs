@@ -24,6 +24,8 @@ namespace Telvilor.SiteKeeper
         private const string MESS_SAVE_CHANGES = "Save the changes to the configuration?";
         private const string MESS_EXPORT_COMPLETE = "The event log is exported.";
         private const string EXPORT_FILTER = "Excel files (*.xls)|*.xls";
+        private const string ADMIN_ROLE = "ADMIN";
+        private const string MESS_WRONG_PASSWORD = "Wrong password.";
 
         /// <summary>
         /// The room list's message column, by DBManager.MessageStatus.
@@ -252,6 +254,14 @@ namespace Telvilor.SiteKeeper
         internal void AddRoom(string site, string ip, string name, string description, string password)
         {
             Manager.Instance.AddRoom(site, ip, description, name, password);
+            try
+            {
+                DBManager.Instance.SetDevicePassword(ip, password);
+            }
+            catch (DBManagerException ex)
+            {
+                ShowMessage(ex.Message, MessageBoxButtons.OK);
+            }
             BuildSiteTree();
         }
 
@@ -460,6 +470,8 @@ namespace Telvilor.SiteKeeper
                 ConfigurationPath = path;
                 Manager.Instance.InitRooms();
                 BuildSiteTree();
+                foreach (KeyValuePair<string, string> password in DBManager.Instance.GetDevicePasswords(Manager.Instance.GetConfigurationRoomIps()))
+                    Manager.Instance.SetPasswords(password.Key, password.Value);
                 Manager.Instance.PollAllRooms(true);
                 Manager.Instance.RefreshHandshakeTimer();
             }
@@ -468,6 +480,10 @@ namespace Telvilor.SiteKeeper
                 ShowMessage(ex.Message, MessageBoxButtons.OK);
             }
             catch (IOException ex)
+            {
+                ShowMessage(ex.Message, MessageBoxButtons.OK);
+            }
+            catch (DBManagerException ex)
             {
                 ShowMessage(ex.Message, MessageBoxButtons.OK);
             }
@@ -570,6 +586,58 @@ namespace Telvilor.SiteKeeper
 
         #endregion
 
+        #region Passwords
+
+        /// <summary>
+        /// Logs the admin in; the Passwords dialog opens only for a logged-in admin.
+        /// </summary>
+        internal bool Login(string password)
+        {
+            bool admin;
+            try
+            {
+                admin = DBManager.Instance.AdminLogin(ADMIN_ROLE, password);
+            }
+            catch (DBManagerException ex)
+            {
+                ShowMessage(ex.Message, MessageBoxButtons.OK);
+                return false;
+            }
+            if (!admin)
+                ShowMessage(MESS_WRONG_PASSWORD, MessageBoxButtons.OK);
+            SetAdmin(admin);
+            return admin;
+        }
+
+        private void SetAdmin(bool admin)
+        {
+            mnuLogin.Enabled = !admin;
+            mnuLogout.Enabled = admin;
+            mnuPasswords.Enabled = admin;
+        }
+
+        private void mnuLogin_Click(object sender, EventArgs e)
+        {
+            using (LoginDialog dialog = new LoginDialog())
+            {
+                if (dialog.ShowDialog(this) == DialogResult.OK)
+                    Login(dialog.Password);
+            }
+        }
+
+        private void mnuLogout_Click(object sender, EventArgs e)
+        {
+            SetAdmin(false);
+        }
+
+        private void mnuPasswords_Click(object sender, EventArgs e)
+        {
+            using (PasswordsDialog dialog = new PasswordsDialog())
+                dialog.ShowDialog(this);
+        }
+
+        #endregion
+
         #region Tray
 
         private void MainForm_Resize(object sender, EventArgs e)
@@ -616,6 +684,9 @@ namespace Telvilor.SiteKeeper
             mnuDeleteRoom.Text = LocalizationSiteKeeper.delete;
             mnuRefreshAll.Text = LocalizationSiteKeeper.refresh_all;
             mnuAbout.Text = LocalizationSiteKeeper.about;
+            mnuLogin.Text = LocalizationSiteKeeper.login;
+            mnuLogout.Text = LocalizationSiteKeeper.logout;
+            mnuPasswords.Text = LocalizationSiteKeeper.PasswodsDialogTitle;
             btnAddSite.Text = LocalizationSiteKeeper.add;
             btnRemoveSite.Text = LocalizationSiteKeeper.delete;
             tabRooms.Text = LocalizationSiteKeeper.room_list;

@@ -302,5 +302,78 @@ namespace SiteKeeper.Tests
             form.logFilter.Controls.OfType<ComboBox>().Single().SelectedIndex = 2;
             Assert.Equal(new[] { "No reply" }, LogRows().Select(x => x.Details));
         }
+    
+
+        [Fact]
+        public void AdminLogsInAndOut()
+        {
+            Assert.False(form.Login("wrong"));
+            Assert.Equal(new[] { "Wrong password." }, messages);
+            Assert.False(form.mnuPasswords.Enabled);
+
+            Assert.True(form.Login("admin"));
+            Assert.True(form.mnuPasswords.Enabled);
+            form.mnuLogout.PerformClick();
+            Assert.False(form.mnuPasswords.Enabled);
+            Assert.True(form.mnuLogin.Enabled);
+        }
+
+        [Fact]
+        public void AdminPasswordChangeChecksTheOldOneAndTheConfirmation()
+        {
+            using (PasswordsDialog dialog = new PasswordsDialog())
+            {
+                dialog.tbxOldPassword.Text = "wrong";
+                dialog.tbxNewPassword.Text = dialog.tbxConfirm.Text = "secret";
+                Assert.False(dialog.ChangeAdminPassword());
+                dialog.tbxOldPassword.Text = "admin";
+                dialog.tbxConfirm.Text = "other";
+                Assert.False(dialog.ChangeAdminPassword());
+                Assert.Equal("admin", DBManager.Instance.GetAdminPassword());
+
+                dialog.tbxConfirm.Text = "secret";
+                Assert.True(dialog.ChangeAdminPassword());
+                Assert.True(form.Login("secret"));
+                Assert.Equal(3, messages.Count);
+            }
+        }
+
+        [Fact]
+        public void DevicePasswordChangeReachesTheRoomsNextLogin()
+        {
+            KNetStandIn device = StartDevice("127.0.0.2", "--secure 1234");
+            form.AddRoom(SITE, "127.0.0.2", "Hall", "", "4321");
+            form.AddRoom(SITE, "127.0.0.3", "Lab", "", "");
+            Assert.Equal("4321", DBManager.Instance.GetDevicePassword("127.0.0.2"));
+
+            using (PasswordsDialog dialog = new PasswordsDialog())
+            {
+                dialog.Show();
+                Assert.Equal(new[] { "127.0.0.2|4321", "127.0.0.3|" }, dialog.dgvDevicePasswords.Rows.Cast<DataGridViewRow>()
+                    .Select(x => x.Cells[0].Value + "|" + x.Cells[1].Value));
+                dialog.dgvDevicePasswords.Rows[0].Cells[1].Value = "1234";
+            }
+            Assert.Equal("1234", DBManager.Instance.GetDevicePassword("127.0.0.2"));
+
+            manager.PollRoom("127.0.0.2", false);
+            device.WaitFor("<- #LOGIN 1234");
+            device.WaitFor("-> LOGIN OK");
+        }
+
+        [Fact]
+        public void OpenHandsTheStoredPasswordsToTheRooms()
+        {
+            KNetStandIn device = StartDevice("127.0.0.2", "--secure 1234");
+            string path = Path.Combine(Path.GetTempPath(), "sitekeeper-passwords.xml");
+            form.AddRoom(SITE, "127.0.0.2", "Hall", "", "1234");
+            form.SaveConfiguration(path);
+            form.NewConfiguration();
+
+            form.OpenConfiguration(path);
+
+            device.WaitFor("<- #LOGIN 1234");
+            device.WaitFor("-> LOGIN OK");
+            File.Delete(path);
+        }
     }
 }
