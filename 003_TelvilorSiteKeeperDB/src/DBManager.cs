@@ -361,7 +361,9 @@ namespace Telvilor.SiteKeeper.DB
                     SQLiteCommand hasRowsTest = new SQLiteCommand(hasRowscommand, conn);
                     hasRowsTest.Parameters.AddWithValue("@IP", ip ?? string.Empty);
                     SQLiteDataReader reader = hasRowsTest.ExecuteReader();
-                    if (!reader.HasRows)
+                    bool hasRows = reader.HasRows;
+                    reader.Close();
+                    if (!hasRows)
                     {
                         string command = "INSERT INTO DevicePasswords (IP, Password) VALUES (@IP, @Password)";
                         SQLiteCommand comm = new SQLiteCommand(command, conn);

@@ -348,11 +348,12 @@ namespace SiteKeeper.Tests
 
             using (PasswordsDialog dialog = new PasswordsDialog())
             {
-                dialog.Show();
                 Assert.Equal(new[] { "127.0.0.2|4321", "127.0.0.3|" }, dialog.dgvDevicePasswords.Rows.Cast<DataGridViewRow>()
                     .Select(x => x.Cells[0].Value + "|" + x.Cells[1].Value));
                 dialog.dgvDevicePasswords.Rows[0].Cells[1].Value = "1234";
+                dialog.StoreDevicePassword(0);
             }
+            Assert.Empty(messages);
             Assert.Equal("1234", DBManager.Instance.GetDevicePassword("127.0.0.2"));
 
             manager.PollRoom("127.0.0.2", false);

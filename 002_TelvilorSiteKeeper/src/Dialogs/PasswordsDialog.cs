@@ -70,10 +70,14 @@ namespace Telvilor.SiteKeeper.Dialogs
         /// </summary>
         private void dgvDevicePasswords_CellValueChanged(object sender, DataGridViewCellEventArgs e)
         {
-            if (e.RowIndex < 0 || e.ColumnIndex != colPassword.Index)
-                return;
-            string ip = (string)dgvDevicePasswords.Rows[e.RowIndex].Cells[colIP.Index].Value;
-            string password = (string)dgvDevicePasswords.Rows[e.RowIndex].Cells[colPassword.Index].Value ?? string.Empty;
+            if (e.RowIndex >= 0 && e.ColumnIndex == colPassword.Index)
+                StoreDevicePassword(e.RowIndex);
+        }
+
+        internal void StoreDevicePassword(int row)
+        {
+            string ip = (string)dgvDevicePasswords.Rows[row].Cells[colIP.Index].Value;
+            string password = (string)dgvDevicePasswords.Rows[row].Cells[colPassword.Index].Value ?? string.Empty;
             try
             {
                 DBManager.Instance.SetDevicePassword(ip, password);
