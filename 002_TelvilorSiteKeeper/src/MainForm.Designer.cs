@@ -66,6 +66,7 @@ namespace Telvilor.SiteKeeper
         internal System.Windows.Forms.ToolStripMenuItem mnuLogin;
         internal System.Windows.Forms.ToolStripMenuItem mnuLogout;
         internal System.Windows.Forms.ToolStripMenuItem mnuPasswords;
+        internal System.Windows.Forms.ToolStripMenuItem mnuSettings;
         #endregion
 
         /// <summary>
@@ -154,6 +155,7 @@ namespace Telvilor.SiteKeeper
             this.mnuLogin = new System.Windows.Forms.ToolStripMenuItem();
             this.mnuLogout = new System.Windows.Forms.ToolStripMenuItem();
             this.mnuPasswords = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnuSettings = new System.Windows.Forms.ToolStripMenuItem();
             this.SuspendLayout();
             // 
             // mnuMain
@@ -535,7 +537,7 @@ namespace Telvilor.SiteKeeper
             // mnuTools
             // 
             this.mnuTools.Text = "Tools";
-            this.mnuTools.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] { this.mnuLogin, this.mnuLogout, this.mnuPasswords });
+            this.mnuTools.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] { this.mnuSettings, this.mnuLogin, this.mnuLogout, this.mnuPasswords });
             // 
             // mnuLogin
             // 
@@ -553,6 +555,11 @@ namespace Telvilor.SiteKeeper
             this.mnuPasswords.Text = "Passwords";
             this.mnuPasswords.Click += new System.EventHandler(this.mnuPasswords_Click);
             this.mnuPasswords.Enabled = false;
+            // 
+            // mnuSettings
+            // 
+            this.mnuSettings.Text = "Settings";
+            this.mnuSettings.Click += new System.EventHandler(this.mnuSettings_Click);
             // 
             // MainForm
             // 

@@ -666,6 +666,12 @@ namespace Telvilor.SiteKeeper
 
         #endregion
 
+        private void mnuSettings_Click(object sender, EventArgs e)
+        {
+            using (SettingsDialog dialog = new SettingsDialog())
+                dialog.ShowDialog(this);
+        }
+
         private void mnuAbout_Click(object sender, EventArgs e)
         {
             using (AboutDialog dialog = new AboutDialog())
@@ -684,6 +690,7 @@ namespace Telvilor.SiteKeeper
             mnuDeleteRoom.Text = LocalizationSiteKeeper.delete;
             mnuRefreshAll.Text = LocalizationSiteKeeper.refresh_all;
             mnuAbout.Text = LocalizationSiteKeeper.about;
+            mnuSettings.Text = LocalizationSiteKeeper.settings;
             mnuLogin.Text = LocalizationSiteKeeper.login;
             mnuLogout.Text = LocalizationSiteKeeper.logout;
             mnuPasswords.Text = LocalizationSiteKeeper.PasswodsDialogTitle;
