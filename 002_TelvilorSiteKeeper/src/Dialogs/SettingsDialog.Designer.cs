@@ -114,7 +114,7 @@ namespace Telvilor.SiteKeeper.Dialogs
             // 
             this.cmbLanguage.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cmbLanguage.Items.AddRange(new object[] { "English" });
-            this.cmbLanguage.Location = new System.Drawing.Point(160, 12);
+            this.cmbLanguage.Location = new System.Drawing.Point(200, 12);
             this.cmbLanguage.Size = new System.Drawing.Size(120, 21);
             this.cmbLanguage.Name = "cmbLanguage";
             // 
@@ -127,7 +127,7 @@ namespace Telvilor.SiteKeeper.Dialogs
             // 
             // nudHandshakeInterval
             // 
-            this.nudHandshakeInterval.Location = new System.Drawing.Point(160, 42);
+            this.nudHandshakeInterval.Location = new System.Drawing.Point(200, 42);
             this.nudHandshakeInterval.Maximum = new decimal(new int[] { 1440, 0, 0, 0 });
             this.nudHandshakeInterval.Size = new System.Drawing.Size(120, 20);
             this.nudHandshakeInterval.Name = "nudHandshakeInterval";
@@ -141,7 +141,7 @@ namespace Telvilor.SiteKeeper.Dialogs
             // 
             // nudReceiveTimeout
             // 
-            this.nudReceiveTimeout.Location = new System.Drawing.Point(160, 72);
+            this.nudReceiveTimeout.Location = new System.Drawing.Point(200, 72);
             this.nudReceiveTimeout.Maximum = new decimal(new int[] { 600, 0, 0, 0 });
             this.nudReceiveTimeout.Size = new System.Drawing.Size(120, 20);
             this.nudReceiveTimeout.Name = "nudReceiveTimeout";
@@ -155,7 +155,7 @@ namespace Telvilor.SiteKeeper.Dialogs
             // 
             // nudDevicePort
             // 
-            this.nudDevicePort.Location = new System.Drawing.Point(160, 102);
+            this.nudDevicePort.Location = new System.Drawing.Point(200, 102);
             this.nudDevicePort.Maximum = new decimal(new int[] { 65535, 0, 0, 0 });
             this.nudDevicePort.Size = new System.Drawing.Size(120, 20);
             this.nudDevicePort.Name = "nudDevicePort";
