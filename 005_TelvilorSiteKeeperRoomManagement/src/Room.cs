@@ -228,6 +228,8 @@ namespace Telvilor.SiteKeeper.RoomManagement
                 isPollTerminated = true;
                 this.listener.StopListen();
                 this.connection.Disconnect();
+                // A command waiting for the closed listener would wait for ever.
+                this.commandEvent.Set();
             }
             catch (KNetIPConnectionException ex)
             {
@@ -645,8 +647,8 @@ namespace Telvilor.SiteKeeper.RoomManagement
                     return;
                 }
 
-                // Blocks until ListenerResponseArrived or ListenerCommandTimeOut calls Set. If the
-                // listener never signals, the worker thread waits here indefinitely.
+                // Blocks until ListenerResponseArrived, ListenerCommandTimeOut or StopListen calls
+                // Set.
                 this.commandEvent.WaitOne();
                 this.commandEvent.Reset();
 

@@ -158,7 +158,6 @@ namespace SiteKeeper.Tests
             device.WaitFor("-> ROOM-ON OK");
             form.mnuRefreshRoom.PerformClick();
             device.WaitFor("<- #STATUS?");
-            Pump(() => pollComplete.WaitOne(0));
 
             form.mnuDeleteRoom.PerformClick();
             Assert.Empty(manager.GetAllRooms());
