@@ -95,8 +95,8 @@ namespace Telvilor.SiteKeeper
                     siteNode.Nodes.Add(room.Name + " (" + room.IP + ")").Tag = room;
             }
             root.ExpandAll();
+            // Selecting the new root shows its rooms (AfterSelect).
             tvSites.SelectedNode = root;
-            ShowSelectedRooms();
         }
 
         /// <summary>
