@@ -55,15 +55,9 @@ namespace SiteKeeper.Tests
         /// </summary>
         public string WaitFor(string text, int seconds = 20)
         {
-            string line;
-            DateTime end = DateTime.Now.AddSeconds(seconds);
-            while (lines.TryTake(out line, Math.Max(0, (int)(end - DateTime.Now).TotalMilliseconds)))
-            {
-                if (line.StartsWith(text))
-                    return line;
-            }
-            Assert.Fail("The K-Net stand-in on " + Address + " did not print " + text);
-            return null;
+            string line = NextLine(text, seconds);
+            Assert.True(line != null, "The K-Net stand-in on " + Address + " did not print " + text);
+            return line;
         }
 
         /// <summary>
@@ -71,14 +65,19 @@ namespace SiteKeeper.Tests
         /// </summary>
         public bool Silent(string text, int seconds)
         {
+            return NextLine(text, seconds) == null;
+        }
+
+        private string NextLine(string text, int seconds)
+        {
             string line;
             DateTime end = DateTime.Now.AddSeconds(seconds);
             while (lines.TryTake(out line, Math.Max(0, (int)(end - DateTime.Now).TotalMilliseconds)))
             {
                 if (line.StartsWith(text))
-                    return false;
+                    return line;
             }
-            return true;
+            return null;
         }
 
         public void Dispose()
