@@ -458,13 +458,13 @@ namespace Telvilor.SiteKeeper
 
         /// <summary>
         /// Loads the file in place of the configuration, then polls its rooms and starts the
-        /// handshake.
+        /// handshake; a file that fails to load leaves a new configuration, as File > New does.
         /// </summary>
         internal void OpenConfiguration(string path)
         {
             try
             {
-                Manager.Instance.ClearConfiguration();
+                NewConfiguration();
                 using (FileStream stream = File.OpenRead(path))
                     Manager.Instance.LoadConfiguration(stream);
                 ConfigurationPath = path;

@@ -207,10 +207,26 @@ namespace SiteKeeper.Tests
             answer = DialogResult.No;
             Assert.True(form.AskToSave());
             Assert.Equal(2, messages.Count);
+        }
 
-            File.WriteAllText(path, "not a configuration");
-            form.OpenConfiguration(path);
-            Assert.Equal(3, messages.Count);
+        [Fact]
+        public void AFileThatFailsToOpenLeavesANewConfiguration()
+        {
+            string good = Path.Combine(Path.GetTempPath(), "sitekeeper-good.xml");
+            string bad = Path.Combine(Path.GetTempPath(), "sitekeeper-bad.xls");
+            form.SaveConfiguration(good);
+            string saved = File.ReadAllText(good);
+            File.WriteAllText(bad, "not a configuration");
+            form.OpenConfiguration(good);
+
+            form.OpenConfiguration(bad);
+
+            Assert.Single(messages);
+            Assert.Null(form.ConfigurationPath);
+            Assert.Empty(form.tvSites.Nodes[0].Nodes);
+            Assert.Equal(saved, File.ReadAllText(good));
+            File.Delete(good);
+            File.Delete(bad);
         }
 
         [Fact]
