@@ -71,6 +71,7 @@ namespace Telvilor.SiteKeeper
             logFilter.OnFilterChange += RefreshLog;
             logFilter.InitControls(alertGroupManager.AlertTypes);
             BuildSiteTree();
+            Manager.Instance.RefreshHandshakeTimer();
         }
 
         internal Room SelectedRoom
@@ -554,7 +555,10 @@ namespace Telvilor.SiteKeeper
         private void mnuNew_Click(object sender, EventArgs e)
         {
             if (AskToSave())
+            {
                 NewConfiguration();
+                Manager.Instance.RefreshHandshakeTimer();
+            }
         }
 
         private void mnuOpen_Click(object sender, EventArgs e)

@@ -230,6 +230,15 @@ namespace SiteKeeper.Tests
         }
 
         [Fact]
+        public void AStartedWindowHandshakesItsRoomsAtOnce()
+        {
+            KNetStandIn device = StartDevice("127.0.0.2");
+            manager.AddRoom(SITE, "127.0.0.2", "", "Hall", "");
+            using (new MainForm())
+                device.WaitFor("<- #STATUS?");
+        }
+
+        [Fact]
         public void MinimizingHidesTheWindowIntoTheTray()
         {
             manager.ConfigurationMinimizeToSysTry = false;
