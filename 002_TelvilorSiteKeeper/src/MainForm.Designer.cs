@@ -283,6 +283,9 @@ namespace Telvilor.SiteKeeper
             this.tvSites.Dock = System.Windows.Forms.DockStyle.Fill;
             this.tvSites.HideSelection = false;
             this.tvSites.LabelEdit = true;
+            this.tvSites.CheckBoxes = true;
+            this.tvSites.BeforeCheck += new System.Windows.Forms.TreeViewCancelEventHandler(this.tvSites_BeforeCheck);
+            this.tvSites.AfterCheck += new System.Windows.Forms.TreeViewEventHandler(this.tvSites_AfterCheck);
             this.tvSites.TabIndex = 1;
             this.tvSites.BeforeLabelEdit += new System.Windows.Forms.NodeLabelEditEventHandler(this.tvSites_BeforeLabelEdit);
             this.tvSites.AfterLabelEdit += new System.Windows.Forms.NodeLabelEditEventHandler(this.tvSites_AfterLabelEdit);

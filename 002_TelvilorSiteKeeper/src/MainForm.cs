@@ -82,7 +82,8 @@ namespace Telvilor.SiteKeeper
         #region Sites
 
         /// <summary>
-        /// The root node holds the configuration's sites, each site its rooms.
+        /// The root node holds the configuration's sites, each site its rooms; a room's check box
+        /// shows whether it is enabled.
         /// </summary>
         internal void BuildSiteTree()
         {
@@ -93,7 +94,11 @@ namespace Telvilor.SiteKeeper
                 TreeNode siteNode = root.Nodes.Add(site.SiteName);
                 siteNode.Tag = site;
                 foreach (Room room in site.Rooms)
-                    siteNode.Nodes.Add(room.Name + " (" + room.IP + ")").Tag = room;
+                {
+                    TreeNode roomNode = siteNode.Nodes.Add(room.Name + " (" + room.IP + ")");
+                    roomNode.Tag = room;
+                    roomNode.Checked = room.Enabled;
+                }
             }
             root.ExpandAll();
             // Selecting the new root shows its rooms (AfterSelect).
@@ -169,6 +174,19 @@ namespace Telvilor.SiteKeeper
         {
             if (e.Label != null && !RenameNode(e.Node, e.Label))
                 e.CancelEdit = true;
+        }
+
+        /// <summary>
+        /// Only a room's check box can be checked: it enables or disables the room.
+        /// </summary>
+        private void tvSites_BeforeCheck(object sender, TreeViewCancelEventArgs e)
+        {
+            e.Cancel = !(e.Node.Tag is Room);
+        }
+
+        private void tvSites_AfterCheck(object sender, TreeViewEventArgs e)
+        {
+            ((Room)e.Node.Tag).Enabled = e.Node.Checked;
         }
 
         private void tvSites_AfterSelect(object sender, TreeViewEventArgs e)

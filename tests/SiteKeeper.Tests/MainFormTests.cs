@@ -239,6 +239,21 @@ namespace SiteKeeper.Tests
         }
 
         [Fact]
+        public void AnUncheckedRoomIsNotPolled()
+        {
+            KNetStandIn hall = StartDevice("127.0.0.2");
+            KNetStandIn lab = StartDevice("127.0.0.3");
+            form.AddRoom(SITE, "127.0.0.2", "Hall", "", "");
+            form.AddRoom(SITE, "127.0.0.3", "Lab", "", "");
+
+            Node("Lab (127.0.0.3)").Checked = false;
+            form.mnuRefreshAll.PerformClick();
+
+            hall.WaitFor("<- #STATUS?");
+            Assert.True(lab.Silent("<-", 3));
+        }
+
+        [Fact]
         public void MinimizingHidesTheWindowIntoTheTray()
         {
             manager.ConfigurationMinimizeToSysTry = false;
