@@ -275,7 +275,9 @@ namespace Telvilor.SiteKeeper
             Manager.Instance.AddRoom(site, ip, description, name, password);
             try
             {
-                DBManager.Instance.SetDevicePassword(ip, password);
+                // The password is stored only for a logged-in admin; the room has it either way.
+                if (mnuPasswords.Enabled)
+                    DBManager.Instance.SetDevicePassword(ip, password);
             }
             catch (DBManagerException ex)
             {

@@ -381,6 +381,7 @@ namespace SiteKeeper.Tests
         public void DevicePasswordChangeReachesTheRoomsNextLogin()
         {
             KNetStandIn device = StartDevice("127.0.0.2", "--secure 1234");
+            form.Login("admin");
             form.AddRoom(SITE, "127.0.0.2", "Hall", "", "4321");
             form.AddRoom(SITE, "127.0.0.3", "Lab", "", "");
             Assert.Equal("4321", DBManager.Instance.GetDevicePassword("127.0.0.2"));
@@ -401,10 +402,25 @@ namespace SiteKeeper.Tests
         }
 
         [Fact]
+        public void AddRoomStoresTheDevicePasswordOnlyForTheAdmin()
+        {
+            KNetStandIn device = StartDevice("127.0.0.2", "--secure 1234");
+            form.AddRoom(SITE, "127.0.0.2", "Hall", "", "1234");
+            manager.PollRoom("127.0.0.2", false);
+            device.WaitFor("-> LOGIN OK");
+            Assert.Equal(string.Empty, DBManager.Instance.GetDevicePassword("127.0.0.2"));
+
+            form.Login("admin");
+            form.AddRoom(SITE, "127.0.0.3", "Lab", "", "4321");
+            Assert.Equal("4321", DBManager.Instance.GetDevicePassword("127.0.0.3"));
+        }
+
+        [Fact]
         public void OpenHandsTheStoredPasswordsToTheRooms()
         {
             KNetStandIn device = StartDevice("127.0.0.2", "--secure 1234");
             string path = Path.Combine(Path.GetTempPath(), "sitekeeper-passwords.xml");
+            form.Login("admin");
             form.AddRoom(SITE, "127.0.0.2", "Hall", "", "1234");
             form.SaveConfiguration(path);
             form.NewConfiguration();
