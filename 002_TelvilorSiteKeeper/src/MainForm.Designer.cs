@@ -240,7 +240,7 @@ namespace Telvilor.SiteKeeper
             this.splitMain.Dock = System.Windows.Forms.DockStyle.Fill;
             this.splitMain.FixedPanel = System.Windows.Forms.FixedPanel.Panel1;
             this.splitMain.Size = new System.Drawing.Size(900, 536);
-            this.splitMain.SplitterDistance = 200;
+            this.splitMain.SplitterDistance = 240;
             this.splitMain.TabIndex = 1;
             this.splitMain.Panel1.Controls.Add(this.tvSites);
             this.splitMain.Panel1.Controls.Add(this.pnlSites);
@@ -420,12 +420,13 @@ namespace Telvilor.SiteKeeper
             // logFilter
             // 
             this.logFilter.Dock = System.Windows.Forms.DockStyle.Top;
-            this.logFilter.Size = new System.Drawing.Size(786, 84);
+            this.logFilter.Size = new System.Drawing.Size(786, 96);
             this.logFilter.TabIndex = 0;
             this.logFilter.Name = "logFilter";
             // 
             // pnlLogButtons
             // 
+            this.pnlLogButtons.AutoSize = true;
             this.pnlLogButtons.Dock = System.Windows.Forms.DockStyle.Bottom;
             this.pnlLogButtons.Size = new System.Drawing.Size(786, 30);
             this.pnlLogButtons.Controls.Add(this.btnSelectAll);

@@ -254,6 +254,15 @@ namespace SiteKeeper.Tests
         }
 
         [Fact]
+        public void EveryControlOfTheSitePanelAndBothTabsIsWholeAtTheStartSize()
+        {
+            form.tabMain.SelectedTab = form.tabLog;
+            Application.DoEvents();
+            foreach (Control panel in new Control[] { form.pnlSites, form.pnlRoomFilter, form.logFilter, form.btnExport.Parent })
+                Assert.All(panel.Controls.Cast<Control>(), x => Assert.True(panel.ClientRectangle.Contains(x.Bounds), x.Name + " is cut off."));
+        }
+
+        [Fact]
         public void MinimizingHidesTheWindowIntoTheTray()
         {
             manager.ConfigurationMinimizeToSysTry = false;
