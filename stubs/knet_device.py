@@ -81,7 +81,7 @@ def main():
     parser.add_argument("--http-port", type=int, default=80, help="port of the ini file's web server")
     parser.add_argument("--display", default="PROJECTOR", help="main display's port name")
     parser.add_argument("--power", choices=("on", "off"), default="off")
-    parser.add_argument("--lamp", type=int, default=1500, help="lamp hours")
+    parser.add_argument("--lamp", default="1500", help="lamp hours, or STATUS,hours")
     parser.add_argument("--max-lamp", type=int, default=2000, help="lamp hour maximum")
     parser.add_argument("--mem", type=int, default=1024, help="memory figure")
     parser.add_argument("--secure", metavar="PASSWORD", help="secure mode on, with this password")

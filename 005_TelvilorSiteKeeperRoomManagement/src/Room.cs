@@ -381,8 +381,8 @@ namespace Telvilor.SiteKeeper.RoomManagement
         }
 
         /// <summary>
-        /// The response is either a bare hour count or "STATUS,rest". In the second form, the text
-        /// before the comma must parse as a Status name, or Enum.Parse throws. The rest is either
+        /// The response is either a bare hour count or "STATUS,rest". In the second form, text
+        /// before the comma that names no Status leaves the status UNKNOWN. The rest is either
         /// the hour count or a description. A description of "BUSY" marks the device as busy.
         /// </summary>
         private void DisplayLampHourParseComplete(object lampHour)
@@ -402,7 +402,9 @@ namespace Telvilor.SiteKeeper.RoomManagement
                 if (index > 0)
                 {
                     string caption1 = str.Substring(0, index).Trim(Constants.DELIMITERS);
-                    info.Status = (Status)Enum.Parse(typeof(Status), caption1.ToUpper());
+                    Status status;
+                    if (Enum.TryParse(caption1.ToUpper(), out status))
+                        info.Status = status;
                     if (index + 1 < str.Length)
                     {
                         string caption2 = str.Substring(index + 1).Trim(Constants.DELIMITERS);
@@ -550,8 +552,8 @@ namespace Telvilor.SiteKeeper.RoomManagement
         }
 
         /// <summary>
-        /// Reuses the existing connection unless isForce is set. If connecting fails, the room is
-        /// marked as errored. The method then returns true only if an earlier connection object
+        /// Reuses the existing connection unless isForce is set. If connecting fails, or the IP
+        /// cannot be parsed, the room is marked as errored. The method then returns true only if an earlier connection object
         /// still exists.
         /// </summary>
         private bool InitConnection(bool isForce)
@@ -570,7 +572,7 @@ namespace Telvilor.SiteKeeper.RoomManagement
                 this.InitCommands();
                 this.StartListen();
             }
-            catch (KNetIPConnectionException ex)
+            catch (Exception ex) when (ex is KNetIPConnectionException || ex is FormatException)
             {
                 this.SetRoomStatusToError();
                 Tracing.WriteTrace(roomSwitch.TraceError, DateTime.Now, "InitDeviceConnection", ex.Message);

@@ -20,6 +20,11 @@ namespace SiteKeeper.Tests
             Assert.Equal(Status.On, room.MainDisplayStatus.Status);
             Assert.Equal("75 % 1500H", room.LampHourBinding.Description);
             Assert.Empty(errors);
+
+            // A lamp reply whose status word names no status still ends the poll.
+            StartDevice("127.0.0.3", "--lamp HOT,1500");
+            room = AddAndPoll("127.0.0.3");
+            Assert.Equal("75 % 1500H", room.LampHourBinding.Description);
         }
 
         [Fact]
@@ -102,6 +107,13 @@ namespace SiteKeeper.Tests
             device.WaitFor("-> ROOM-OFF OK");
             AddAndPollAgain("127.0.0.2");
             Assert.Equal(Status.Idle, room.MainDisplayStatus.Status);
+
+            // Turned on while a poll runs: each command waits for its own reply.
+            manager.PollRoom("127.0.0.2", false);
+            manager.TurnOnRoom("127.0.0.2");
+            device.WaitFor("-> ROOM-ON OK");
+            Assert.True(pollComplete.WaitOne(30000), "The poll did not end.");
+            Assert.Empty(errors);
         }
 
         [Fact]

@@ -27,17 +27,16 @@ namespace Telvilor.SiteKeeper.RoomManagement.Commands
                 
                     try
                     {
-                        // Split treats "MEM" as the separator characters 'M', 'E' and 'M', not as
-                        // a substring, so any of those letters splits the reply and the last piece
-                        // after one is used.
+                        // The reply is split at the text "MEM", and the piece after its last
+                        // occurrence is used.
                         if (response.ToUpper().Contains("MEM") &&
-                            response.Split("MEM".ToCharArray()).Count() > 1)
+                            response.Split(new[] { "MEM" }, StringSplitOptions.None).Count() > 1)
                         {
                             //get and log the memstat
-                            string memstat = response.Split("MEM".ToCharArray()).LastOrDefault();
+                            string memstat = response.Split(new[] { "MEM" }, StringSplitOptions.None).LastOrDefault();
                             if (!string.IsNullOrWhiteSpace(memstat))
                             {
-                                // Only digits are kept, so "MEM 1,024 KB" logs "1024", and a tail
+                                // Only digits are kept, so "MEM 1,024 MB" logs "1024", and a tail
                                 // without digits writes an empty value.
                                 string stat = new string(memstat.Where(x => char.IsDigit(x)).ToArray());
                                 string txtPath = Path.Combine(
