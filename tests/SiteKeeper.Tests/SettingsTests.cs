@@ -48,6 +48,9 @@ namespace SiteKeeper.Tests
             manager.ClearConfiguration();
             file.Position = 0;
             manager.LoadConfiguration(file);
+            // Loaded again, the file's one recipient stays one.
+            file.Position = 0;
+            manager.LoadConfiguration(file);
 
             Assert.Equal(7, manager.ConfigurationHandshakeInterval);
             Assert.Equal(20, manager.ConfigurationReceiveTimeout);

@@ -75,8 +75,8 @@ namespace Telvilor.SiteKeeper.Management
                 // with the loaded one.
                 Settings.SMTPEmailSettings = new SMTPSettings(config.Settings.SMTPEmailSettings);
                 Settings.MinimizeToSysTry = config.Settings.MinimizeToSysTry;
-                // Loaded notifications are appended, not substituted; loading twice keeps the
-                // earlier entries too.
+                // Loaded notifications replace the earlier ones.
+                Settings.Notifications.Clear();
                 foreach (EmailNotification ne in config.Settings.Notifications)
                 {
                     Settings.Notifications.Add(new EmailNotification(ne));

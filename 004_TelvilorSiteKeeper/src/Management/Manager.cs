@@ -714,8 +714,7 @@ namespace Telvilor.SiteKeeper.Management
         }
 
 		/// <summary>
-		/// Prefix match: the first room whose IP starts with the argument wins. This differs from
-		/// the exact Equals match used elsewhere.
+		/// Exact match, as Equals is used elsewhere.
 		/// </summary>
 		public Room GetRoomByIP(string ip)
 		{
@@ -723,7 +722,7 @@ namespace Telvilor.SiteKeeper.Management
 			{
 				foreach (Room room in site.Rooms)
 				{
-					if (room.IP.StartsWith(ip))
+					if (room.IP.Equals(ip))
 						return room;
 				}
 			}
@@ -819,14 +818,15 @@ namespace Telvilor.SiteKeeper.Management
 		}
 
 		/// <summary>
-		/// Timer callback running on a thread-pool thread. The first failing room ends this round,
-		/// and the rethrown exception is not caught inside this method.
+		/// Timer callback running on a thread-pool thread. It walks copies of the site and room
+		/// lists, which the window may change meanwhile. The first failing room ends this round
+		/// and is reported through DeviceRequestErrorEvent.
 		/// </summary>
 		private void InvokeHandshake(object state)
 		{
-			foreach (Site site in this.Configuration.Sites)
+			foreach (Site site in this.Configuration.Sites.ToList())
 			{
-				foreach (Room room in site.Rooms)
+				foreach (Room room in site.Rooms.ToList())
 				{
 					try
 					{
@@ -835,7 +835,8 @@ namespace Telvilor.SiteKeeper.Management
 					catch (SiteKeeper.RoomManagement.Exceptions.RoomCommandException ex)
 					{
                         SiteKeeper.RoomManagement.Tracing.WriteTrace(pollSwitch.TraceError, DateTime.Now, "HandShake", (Exception)ex, Thread.CurrentThread.ManagedThreadId.ToString());
-                        throw new SiteKeeper.RoomManagement.Exceptions.LogException(Manager.MESS_HANDSHAKE_ERROR, ex.Message, (string)room.IP, StatusType.Error);
+                        if (_DeviceRequestErrorEvent != null) _DeviceRequestErrorEvent(new SiteKeeper.RoomManagement.Exceptions.LogException(Manager.MESS_HANDSHAKE_ERROR, ex.Message, (string)room.IP, StatusType.Error));
+                        return;
 					}
 				}
 			}
