@@ -225,10 +225,10 @@ namespace Telvilor.SiteKeeper.Settings
                 
                 throw new EmailNotificationException(MESS_SEND_OPTION_FAIL);
             MailMessage email = new MailMessage();
-            FillMailMessage(ref email, alert, roomName, roomIP, alertGroup, fromAddress);
 
             try
             {
+                FillMailMessage(ref email, alert, roomName, roomIP, alertGroup, fromAddress);
                 // SmtpException and InvalidOperationException raised by the send are wrapped in
                 // EmailNotificationException. Other exception types pass through unchanged.
                 if (!authenticate)
@@ -243,6 +243,10 @@ namespace Telvilor.SiteKeeper.Settings
             catch (InvalidOperationException invalidOpeEx)
             {
                 throw new EmailNotificationException(MESS_SEND_FAIL,invalidOpeEx);
+            }
+            finally
+            {
+                email.Dispose();
             }
         }
         #endregion
@@ -307,15 +311,13 @@ namespace Telvilor.SiteKeeper.Settings
             _smtp.EnableSsl = enableSSL;
 
             _smtp.Credentials = new NetworkCredential(login, password);
-            // Every exception from Send is swallowed here, so authenticated sends never reach the
-            // caller's SmtpException handling.
             try
             {
                 _smtp.Send(email);
             }
-            catch
+            finally
             {
-                // Do nothing
+                _smtp.Dispose();
             }
         }
 
@@ -325,7 +327,14 @@ namespace Telvilor.SiteKeeper.Settings
 
             _smtp.DeliveryMethod = SmtpDeliveryMethod.Network;
 
-            _smtp.Send(email);
+            try
+            {
+                _smtp.Send(email);
+            }
+            finally
+            {
+                _smtp.Dispose();
+            }
         }
     }
 }

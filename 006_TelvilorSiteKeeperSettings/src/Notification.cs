@@ -181,6 +181,8 @@ namespace Telvilor.SiteKeeper.Settings
         /// </summary>
         public bool Equals(Notification notification)
         {
+            if (notification == null)
+                return false;
             if ((AllAlertGroups!=notification.AllAlertGroups)||
                 (AllIps!=notification.AllIps)||
                 (AllAlertTypes!=notification.AllAlertTypes)||

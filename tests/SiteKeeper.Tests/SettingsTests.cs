@@ -117,11 +117,13 @@ namespace SiteKeeper.Tests
         }
 
         [Fact]
-        public void MailIsRefusedWithoutServerOrSender()
+        public void MailThatCannotGoOutThrows()
         {
             EmailNotification notification = new EmailNotification("a@localhost");
             Assert.Throws<EmailNotificationException>(() => notification.Send("WARNING", "Hall", "127.0.0.2", "POWER", "", "sitekeeper@localhost", false, "", "", false));
             Assert.Throws<EmailNotificationException>(() => notification.Send("WARNING", "Hall", "127.0.0.2", "POWER", "127.0.0.1", "", false, "", "", false));
+            // No SMTP server listens on 127.0.0.5.
+            Assert.Throws<EmailNotificationException>(() => notification.Send("WARNING", "Hall", "127.0.0.2", "POWER", "127.0.0.5", "sitekeeper@localhost", true, "admin", "secret", false));
         }
 
         [Fact]
