@@ -23,6 +23,7 @@ namespace Telvilor.SiteKeeper
         private const string MESS_SITE_TAKEN = "A site with this name already exists.";
         private const string MESS_SAVE_CHANGES = "Save the changes to the configuration?";
         private const string MESS_EXPORT_COMPLETE = "The event log is exported.";
+        private const string MESS_EXPORT_FAILED = "The event log could not be exported.";
         private const string EXPORT_FILTER = "Excel files (*.xls)|*.xls";
         private const string ADMIN_ROLE = "ADMIN";
         private const string MESS_WRONG_PASSWORD = "Wrong password.";
@@ -442,7 +443,7 @@ namespace Telvilor.SiteKeeper
         }
 
         /// <summary>
-        /// Writes the filtered log into an Excel file; ExportComplete says when it is written.
+        /// Writes the filtered log into an Excel file; ExportComplete says whether it is written.
         /// </summary>
         internal void ExportLog(string path)
         {
@@ -463,7 +464,7 @@ namespace Telvilor.SiteKeeper
             if (InvokeRequired)
                 BeginInvoke(new ExcelExporter.ExportCompleteDelegate(ExcelExporter_ExportComplete), success);
             else
-                ShowMessage(MESS_EXPORT_COMPLETE, MessageBoxButtons.OK);
+                ShowMessage(success ? MESS_EXPORT_COMPLETE : MESS_EXPORT_FAILED, MessageBoxButtons.OK);
         }
 
         #endregion

@@ -164,7 +164,7 @@ namespace Telvilor.SiteKeeper.DB
                     reader.Close();
                 }
             }
-            catch (Exception)
+            catch (Exception probeException) when (probeException.Message.Contains("no such column"))
             {
                 try
                 {
@@ -230,6 +230,8 @@ namespace Telvilor.SiteKeeper.DB
             }
             catch (Exception)
             {
+                // The records read last stay.
+                dt = null;
             }
             finally
             {
@@ -253,6 +255,8 @@ namespace Telvilor.SiteKeeper.DB
 
         public void MarkAsReadLogRecords(List<string> logIDs, bool read)
         {
+            if (logIDs.Count == 0)
+                return;
             try
             {
                 dbLocker.AcquireWriterLock(LOCKER_TIMOUT);
@@ -296,6 +300,8 @@ namespace Telvilor.SiteKeeper.DB
       
       public void DeleteLogRecords(List<string> logIDs)
       {
+        if (logIDs.Count == 0)
+          return;
         try
         {
           dbLocker.AcquireWriterLock(LOCKER_TIMOUT);

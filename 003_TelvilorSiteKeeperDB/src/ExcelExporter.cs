@@ -71,23 +71,29 @@ namespace Telvilor.SiteKeeper.DB
             exportThread.RunWorkerCompleted += new RunWorkerCompletedEventHandler(exportThread_RunWorkerCompleted);
         }
 
+        /// <summary>
+        /// The stream is closed on every path; the result is set only when the whole sheet is
+        /// written, and an exception reaches RunWorkerCompleted as e.Error.
+        /// </summary>
         void exportThread_DoWork(object sender, DoWorkEventArgs e)
         {
-            if (records == null || string.IsNullOrEmpty(SheetName)) return;
-
             try
             {
+                if (records == null || string.IsNullOrEmpty(SheetName)) return;
+
                 ExportToXls();
+                e.Result = true;
             }
-            catch (Exception)
+            finally
             {
+                stream.Close();
             }
         }
 
         private void exportThread_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             if (_ExportComplete != null)
-                _ExportComplete(true);
+                _ExportComplete(e.Error == null && e.Result != null);
         }
 
         public void Run(Stream stream)
@@ -188,8 +194,6 @@ namespace Telvilor.SiteKeeper.DB
             WriteFormat("yyyy-MM-dd");
             FillWorksheet();
             EndWrite();
-            
-            stream.Close();
         }
 
         private void FillWorksheet()

@@ -337,6 +337,10 @@ namespace SiteKeeper.Tests
             Pump(() => messages.Contains("The event log is exported."));
             Assert.True(new FileInfo(file).Length > 0);
             File.Delete(file);
+            // Every write to /dev/full fails.
+            form.ExportLog("/dev/full");
+            Pump(() => messages.Count > 1);
+            Assert.Equal("The event log could not be exported.", messages.Last());
         }
 
         [Fact]
