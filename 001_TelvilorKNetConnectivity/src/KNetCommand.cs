@@ -58,7 +58,7 @@ namespace Telvilor.KNet.Connectivity
         private void connection_OnCommandReplyArrived(string response)
         {
             // Removing a freshly created delegate works because delegates compare equal by target
-            // and method, so this instance stops hearing later responses.
+            // and method, so this instance stops hearing later responses until its next SendFile.
             this.connection.OnResponse -= new KNetConnection.ResponseEventHandler(connection_OnResponse);
             if (OnCommandReplyArrived != null)
             {
@@ -83,6 +83,9 @@ namespace Telvilor.KNet.Connectivity
         /// there were problems reading the file.</returns>
         public bool SendFile(string fileName)
         {
+            // Listens again after an earlier load ended, and only once.
+            this.connection.OnResponse -= new KNetConnection.ResponseEventHandler(connection_OnResponse);
+            this.connection.OnResponse += new KNetConnection.ResponseEventHandler(connection_OnResponse);
             bool res = true;
             FileStream filestream = null;
             BinaryReader binReader = null;

@@ -77,6 +77,21 @@ namespace KNetConnectivity.Tests
         }
 
         [Fact]
+        public void OneCommandSendsASecondFileAfterItsFirst()
+        {
+            USBConnection connection = new USBConnection(port);
+            Assert.True(connection.Connect());
+            KNetCommand command = new KNetCommand(connection);
+            command.OnCommandReplyArrived += name => events.Add("loaded " + Path.GetFileName(name));
+
+            Assert.True(command.SendFile(WriteFile("index.htm", 200)));
+            Assert.Equal("loaded index.htm", NextEvent());
+            Assert.True(command.SendFile(WriteFile("logo.gif", 54)));
+            Assert.Equal("loaded logo.gif", NextEvent());
+            connection.Disconnect();
+        }
+
+        [Fact]
         public void ErrorReplyReachesOnError()
         {
             KNetHelper helper = Helper(WriteFile("empty.htm", 0));
