@@ -455,6 +455,10 @@ namespace Telvilor.SiteKeeper
             {
                 ShowMessage(ex.Message, MessageBoxButtons.OK);
             }
+            catch (Exception ex) when (ex is IOException || ex is UnauthorizedAccessException)
+            {
+                ShowMessage(MESS_EXPORT_FAILED, MessageBoxButtons.OK);
+            }
         }
 
         private void ExcelExporter_ExportComplete(bool success)

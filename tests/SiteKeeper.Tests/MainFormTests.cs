@@ -337,9 +337,12 @@ namespace SiteKeeper.Tests
             Pump(() => messages.Contains("The event log is exported."));
             Assert.True(new FileInfo(file).Length > 0);
             File.Delete(file);
-            // Every write to /dev/full fails.
+            // Every write to /dev/full fails, and a missing folder fails the file's creation.
             form.ExportLog("/dev/full");
             Pump(() => messages.Count > 1);
+            Assert.Equal("The event log could not be exported.", messages.Last());
+            form.ExportLog(file + ".missing/log.xls");
+            Assert.Equal(3, messages.Count);
             Assert.Equal("The event log could not be exported.", messages.Last());
         }
 
