@@ -53,7 +53,7 @@ namespace Telvilor.SiteKeeper
                     try
                     {
                         imageValue = value;
-                        // Setting null keeps the last size, which Paint still uses for centering.
+                        // Setting null keeps the last size.
                         if (value != null) imageSize = value.Size;
                     }
                     catch (Exception)
@@ -79,7 +79,7 @@ namespace Telvilor.SiteKeeper
                 Rectangle imageRec = new Rectangle();
                 // The image sits 3 px from the left and is centered vertically, e.g. a 16 px image
                 // in a 22 px cell gets y + 3.
-                imageRec.Location = new Point(cellBounds.Location.X + 3, cellBounds.Location.Y + (cellBounds.Height - imageSize.Height) / 2);
+                imageRec.Location = new Point(cellBounds.Location.X + 3, cellBounds.Location.Y + (cellBounds.Height - Image.Height) / 2);
                 imageRec.Size = new Size(Image.Width, Image.Height);
                 graphics.DrawImage(this.Image, imageRec);
                 graphics.EndContainer(container);

@@ -32,9 +32,9 @@ namespace Telvilor.SiteKeeper
                 if (Image != value)
                 {
                     imageValue = value;
-                    imageSize = value.Size;
+                    imageSize = value != null ? value.Size : Size.Empty;
                     // The padding is the image width plus 6, leaving 3 px before and after the
-                    // image, e.g. 16 px gives 22.
+                    // image, e.g. 16 px gives 22; no image gives 6.
                     this.DefaultCellStyle.Padding = new Padding(imageSize.Width + 6, 0, 0, 0);
                 }
             }

@@ -356,6 +356,11 @@ namespace SiteKeeper.Tests
 
             form.logFilter.Controls.OfType<ComboBox>().Single().SelectedIndex = 2;
             Assert.Equal(new[] { "No reply" }, LogRows().Select(x => x.Details));
+
+            // A check changed without a change of selection, as the space key does.
+            CheckedListBox types = form.logFilter.Controls.OfType<CheckedListBox>().Single();
+            types.SetItemChecked(types.Items.IndexOf("ERROR"), false);
+            Pump(() => LogRows().Count == 0, 5);
         }
     
 

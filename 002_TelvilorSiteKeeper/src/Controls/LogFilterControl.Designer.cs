@@ -169,7 +169,6 @@ namespace Telvilor.SiteKeeper.Controls
             this.clbxAlertTypes.ScrollAlwaysVisible = true;
             this.clbxAlertTypes.Size = new System.Drawing.Size(272, 64);
             this.clbxAlertTypes.TabIndex = 6;
-            this.clbxAlertTypes.SelectedIndexChanged += new System.EventHandler(this.clbxAlertTypes_SelectedIndexChanged);
             // 
             // lblDateTo
             // 

@@ -89,6 +89,15 @@ namespace Telvilor.SiteKeeper.Controls
             OnFilterChange();
         }
 
+        /// <summary>
+        /// Raised before the check changes, for a click and for the space key alike, so the
+        /// checked items are read once it has.
+        /// </summary>
+        private void clbxAlertTypes_ItemCheck(object sender, ItemCheckEventArgs e)
+        {
+            BeginInvoke(new EventHandler(clbxAlertTypes_SelectedIndexChanged), sender, e);
+        }
+
         private void clbxAlertTypes_SelectedIndexChanged(object sender, EventArgs e)
         {
             // Rebuilt from CheckedItems each time, so no type appears twice in the list.
@@ -125,6 +134,7 @@ namespace Telvilor.SiteKeeper.Controls
             // Attached only after the initial values are set, so those assignments do not raise
             // extra change events.
             dtpFilterToDate.ValueChanged += new EventHandler(dtpFilterToDate_ValueChanged);
+            clbxAlertTypes.ItemCheck += new ItemCheckEventHandler(clbxAlertTypes_ItemCheck);
 
         }
 

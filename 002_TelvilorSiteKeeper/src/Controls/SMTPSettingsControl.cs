@@ -42,10 +42,12 @@ namespace Telvilor.SiteKeeper.Controls
                 tbxFromAddress.Text = source.FromAddress;
                 cbxEnableSSL.Checked = source.EnableSSL;
                 enableSSL = source.EnableSSL;
+                bool unchanged = cbxAuthentification.Checked == source.Authenticate;
                 cbxAuthentification.Checked = source.Authenticate;
-                // Also called directly because CheckedChanged does not fire when Checked already
-                // had the new value.
-                AuthenticationEnable();
+                // Also called directly, but only when CheckedChanged did not fire because Checked
+                // already had the new value; a second call would cache the cleared boxes.
+                if (unchanged)
+                    AuthenticationEnable();
             }
         }
 
