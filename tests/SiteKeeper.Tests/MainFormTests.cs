@@ -94,21 +94,22 @@ namespace SiteKeeper.Tests
             form.AddSite("Site B");
             form.AddRoom(SITE, "127.0.0.2", "Hall", "", "");
             form.AddRoom("Site B", "127.0.0.3", "Lab", "", "");
-            form.AddRoom("Site B", "127.0.0.4", "Library", "", "");
+            form.AddRoom("Site B", "127.0.0.20", "Library", "", "");
             manager.GetAllRooms().ForEach(x => x.RoomStatus.SetValue(Status.OK, string.Empty));
 
             form.tvSites.SelectedNode = Node("Site B");
-            Assert.Equal(new[] { "127.0.0.3", "127.0.0.4" }, GridIPs());
+            Assert.Equal(new[] { "127.0.0.3", "127.0.0.20" }, GridIPs());
 
             form.tbxNameFilter.Text = "lib";
-            Assert.Equal(new[] { "127.0.0.4" }, GridIPs());
+            Assert.Equal(new[] { "127.0.0.20" }, GridIPs());
 
             form.tbxNameFilter.Text = string.Empty;
             manager.GetAllRooms().First(x => x.IP == "127.0.0.3").RoomStatus.SetValue(Status.NOTICE, string.Empty);
             form.clbStatusFilter.SetItemChecked(form.clbStatusFilter.Items.IndexOf(Status.NOTICE), false);
             form.ApplyRoomFilter();
-            Assert.Equal(new[] { "127.0.0.4" }, GridIPs());
+            Assert.Equal(new[] { "127.0.0.20" }, GridIPs());
 
+            // 127.0.0.20 starts with 127.0.0.2 but is another room.
             form.tvSites.SelectedNode = Node("Hall (127.0.0.2)");
             Assert.Equal(new[] { "127.0.0.2" }, GridIPs());
         }

@@ -686,8 +686,8 @@ namespace Telvilor.SiteKeeper.Management
 
         /// <summary>
         /// A null or empty list clears the grid and leaves every room's isHidden flag unchanged.
-        /// Otherwise a room is visible when its IP starts with any of the given prefixes, and its
-        /// hidden flag is rewritten to match.
+        /// Otherwise a room is visible when its IP equals one of the given IPs, and its hidden flag
+        /// is rewritten to match.
         /// </summary>
         public void RefreshRooms(List<string> ips)
         {
@@ -699,7 +699,7 @@ namespace Telvilor.SiteKeeper.Management
                 {
                     foreach (Room room in site.Rooms)
                     {
-                        room.isHidden = !ips.Any(x => room.IP.StartsWith(x));
+                        room.isHidden = !ips.Any(x => room.IP.Equals(x));
                         if (!room.isHidden)
                         {
                             this.GridRooms.Add(room);
