@@ -553,8 +553,8 @@ namespace Telvilor.SiteKeeper.RoomManagement
 
         /// <summary>
         /// Reuses the existing connection unless isForce is set. If connecting fails, or the IP
-        /// cannot be parsed, the room is marked as errored. The method then returns true only if an earlier connection object
-        /// still exists.
+        /// cannot be parsed, the room is marked as errored. The method then returns true only if an
+        /// earlier connection object still exists.
         /// </summary>
         private bool InitConnection(bool isForce)
         {
