@@ -288,7 +288,7 @@ namespace Telvilor.SiteKeeper
         }
 
         /// <summary>
-        /// Runs a room job on the selected room; its LogException is shown to the user.
+        /// Runs a room action on the selected room; its LogException is shown to the user.
         /// </summary>
         internal void RunRoomAction(Action<string> action)
         {
@@ -316,7 +316,7 @@ namespace Telvilor.SiteKeeper
             using (AddRoomDialog dialog = new AddRoomDialog(Manager.Instance.GetConfigurationSites().Select(x => x.SiteName).ToList(), site))
             {
                 if (dialog.ShowDialog(this) == DialogResult.OK)
-                    AddRoom(dialog.Site, dialog.IP, dialog.RoomName, dialog.Description, dialog.Password);
+                    AddRoom(dialog.SiteName, dialog.IP, dialog.RoomName, dialog.Description, dialog.Password);
             }
         }
 
@@ -390,7 +390,7 @@ namespace Telvilor.SiteKeeper
         }
 
         /// <summary>
-        /// Runs a log job on the selected records, then reads the log again.
+        /// Runs a log action on the selected records, then reads the log again.
         /// </summary>
         private void RunLogAction(Action<List<string>> action)
         {

@@ -92,7 +92,7 @@ namespace Telvilor.SiteKeeper.DB
         private ReaderWriterLock dbLocker = null;
 
 
-        #region Contractor
+        #region Constructor
 
         private DBManager()
         {
@@ -126,9 +126,9 @@ namespace Telvilor.SiteKeeper.DB
                 using(SQLiteConnection conn = new SQLiteConnection(ConnectionString))
                 {
                     conn.Open();
-                    SQLiteCommand command2 = new SQLiteCommand(command, conn);
-                    command2.Parameters.AddWithValue("@IP", TempFilter.IP);
-                    SQLiteDataAdapter dataAdapter = new SQLiteDataAdapter(command2);
+                    SQLiteCommand comm = new SQLiteCommand(command, conn);
+                    comm.Parameters.AddWithValue("@IP", TempFilter.IP);
+                    SQLiteDataAdapter dataAdapter = new SQLiteDataAdapter(comm);
                     dataAdapter.Fill(dataTable);
                 }
 
@@ -159,8 +159,8 @@ namespace Telvilor.SiteKeeper.DB
                 using (SQLiteConnection conn = new SQLiteConnection(ConnectionString))
                 {
                     conn.Open();
-                    SQLiteCommand command1 = new SQLiteCommand(command, conn);
-                    var reader = command1.ExecuteReader();
+                    SQLiteCommand comm = new SQLiteCommand(command, conn);
+                    var reader = comm.ExecuteReader();
                     reader.Close();
                 }
             }
@@ -247,7 +247,7 @@ namespace Telvilor.SiteKeeper.DB
             }
 
             // force GC to collect memory just in case something is left from previous filtering 
-            // under the right conditions this can reduce the memory footprint [2.0.24]
+            // under the right conditions this can reduce the memory footprint
             GC.Collect(); 
 
         }

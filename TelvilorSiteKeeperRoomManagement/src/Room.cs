@@ -401,21 +401,21 @@ namespace Telvilor.SiteKeeper.RoomManagement
                 // If there is no comma, or the comma is the first character, nothing is updated.
                 if (index > 0)
                 {
-                    string caption1 = str.Substring(0, index).Trim(Constants.DELIMITERS);
+                    string statusText = str.Substring(0, index).Trim(Constants.DELIMITERS);
                     Status status;
-                    if (Enum.TryParse(caption1.ToUpper(), out status))
+                    if (Enum.TryParse(statusText.ToUpper(), out status))
                         info.Status = status;
                     if (index + 1 < str.Length)
                     {
-                        string caption2 = str.Substring(index + 1).Trim(Constants.DELIMITERS);
-                        if (int.TryParse(caption2.ToString(), out mainDisplayLampHours))
+                        string valueText = str.Substring(index + 1).Trim(Constants.DELIMITERS);
+                        if (int.TryParse(valueText, out mainDisplayLampHours))
                         {
                             this.SetLampHourPercentage(mainDisplayLampHours);
                         }
                         else
                         {
-                            info.Description = caption2;
-                            if (caption2 == "BUSY")
+                            info.Description = valueText;
+                            if (valueText == "BUSY")
                                 this.busyResponse = true;
                         }
 

@@ -275,12 +275,12 @@ namespace Telvilor.SiteKeeper.Settings
             
                 email.IsBodyHtml = true;
 
-                string strTempFile = string.Empty;
+                string body = string.Empty;
                 try
                 {
                     // Only IOException is wrapped, which includes FileNotFoundException. Errors
                     // such as UnauthorizedAccessException propagate unwrapped.
-                    strTempFile = File.ReadAllText(EMAIL_TEMPLATE_FILE);
+                    body = File.ReadAllText(EMAIL_TEMPLATE_FILE);
                 }
                 catch (IOException ioex)
                 {
@@ -288,12 +288,12 @@ namespace Telvilor.SiteKeeper.Settings
                 }
                 // Values are inserted without HTML encoding. A value that itself contains a later
                 // token, such as #NAME#, is also replaced by the later Replace calls.
-                strTempFile = strTempFile.Replace(ALERT_TEMPLATE, alert);
-                strTempFile = strTempFile.Replace(KNET_IP_TEMPLATE, knetIP);
-                strTempFile = strTempFile.Replace(KNET_NAME_TEMPLATE, roomName);
-                strTempFile = strTempFile.Replace(ALERT_DETAILS, details);
-                strTempFile = strTempFile.Replace(ALERT_SEVERITY, Severity.ToString());
-                email.Body = strTempFile;
+                body = body.Replace(ALERT_TEMPLATE, alert);
+                body = body.Replace(KNET_IP_TEMPLATE, knetIP);
+                body = body.Replace(KNET_NAME_TEMPLATE, roomName);
+                body = body.Replace(ALERT_DETAILS, details);
+                body = body.Replace(ALERT_SEVERITY, Severity.ToString());
+                email.Body = body;
         }
 
        

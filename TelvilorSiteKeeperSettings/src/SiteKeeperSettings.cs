@@ -8,13 +8,13 @@ namespace Telvilor.SiteKeeper.Settings
 {
     /// <summary>
     /// Root settings object, serialized as XML. The constructor sets the defaults: English, a
-    /// 5-second handshake interval, a receive timeout of 10, port 50000, and minimize to tray.
+    /// 5-minute handshake interval, a receive timeout of 10, port 50000, and minimize to tray.
     /// </summary>
     public class SiteKeeperSettings
     {
         #region Constants
 
-        private const int DEFAULT_POLLINTERVAL = 5; // seconds
+        private const int DEFAULT_HANDSHAKE_INTERVAL = 5; // minutes
         private const string DEFAULT_LENGUAGE = "English";
         private const int DEFAULT_PORT = 50000;
         private const int DEFAILT_RECEIVE_TIMEOUT = 10;
@@ -60,7 +60,7 @@ namespace Telvilor.SiteKeeper.Settings
         public SiteKeeperSettings()
         {
             Language = DEFAULT_LENGUAGE;
-            HandshakeInterval = DEFAULT_POLLINTERVAL;
+            HandshakeInterval = DEFAULT_HANDSHAKE_INTERVAL;
             ReceiveTimeOut = DEFAILT_RECEIVE_TIMEOUT;
             DevicePort = DEFAULT_PORT;
             SMTPEmailSettings = new SMTPSettings();

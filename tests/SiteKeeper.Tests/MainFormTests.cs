@@ -134,7 +134,7 @@ namespace SiteKeeper.Tests
                 dialog.btnOK.PerformClick();
                 Assert.Equal(DialogResult.OK, dialog.DialogResult);
                 Assert.Equal("127.0.0.2", dialog.IP);
-                Assert.Equal(SITE, dialog.Site);
+                Assert.Equal(SITE, dialog.SiteName);
             }
         }
 

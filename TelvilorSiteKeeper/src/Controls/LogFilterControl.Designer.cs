@@ -76,7 +76,7 @@ namespace Telvilor.SiteKeeper.Controls
             this.tbxLogDetails.Name = "tbxLogDetails";
             this.tbxLogDetails.Size = new System.Drawing.Size(152, 20);
             this.tbxLogDetails.TabIndex = 5;
-            this.tbxLogDetails.TextChanged += new System.EventHandler(this.txbLogDetails_TextChanged);
+            this.tbxLogDetails.TextChanged += new System.EventHandler(this.tbxLogDetails_TextChanged);
             // 
             // lblDetails
             // 

@@ -82,7 +82,7 @@ namespace Telvilor.SiteKeeper.Controls
             OnFilterChange();
         }
 
-        private void txbLogDetails_TextChanged(object sender, EventArgs e)
+        private void tbxLogDetails_TextChanged(object sender, EventArgs e)
         {
             filter.Details = tbxLogDetails.Text.Trim();
             

@@ -21,7 +21,7 @@ namespace Telvilor.SiteKeeper.Dialogs
                 cmbSite.SelectedIndex = 0;
         }
 
-        public string Site
+        public string SiteName
         {
             get { return (string)cmbSite.SelectedItem; }
         }
@@ -48,7 +48,7 @@ namespace Telvilor.SiteKeeper.Dialogs
 
         private void btnOK_Click(object sender, EventArgs e)
         {
-            if (Site == null || ipRoom.IPOctets.Contains(string.Empty) || RoomName.Length == 0)
+            if (SiteName == null || ipRoom.IPOctets.Contains(string.Empty) || RoomName.Length == 0)
             {
                 MainForm.ShowMessage("Choose a site and enter the room's IP and name.", MessageBoxButtons.OK);
                 return;

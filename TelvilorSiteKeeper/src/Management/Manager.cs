@@ -221,7 +221,7 @@ namespace Telvilor.SiteKeeper.Management
             if (_DeviceAlertResponseEvent != null) _DeviceAlertResponseEvent((string)ip, alertGroup, (StatusInfo)alert, (int)severity);
 		}
 
-		void room_CommandTimeOut(string ip, string details, string group)
+		void room_RoomError(string ip, string details, string group)
 		{
 			if (_DeviceRequestErrorEvent != null) _DeviceRequestErrorEvent(new SiteKeeper.RoomManagement.Exceptions.LogException(group, details, (string)ip, StatusType.Error));
 		}
@@ -430,7 +430,7 @@ namespace Telvilor.SiteKeeper.Management
 		{
 			Room room = new Room(ip, name, description, password, true);
 			room.AlertArrived += new Room.AlertArrivedDelegate(room_AlertArrived);
-			room.RoomError += new Room.RoomErrorDelegate(room_CommandTimeOut);
+			room.RoomError += new Room.RoomErrorDelegate(room_RoomError);
 			room.PollRoomComplete += new Room.PollRoomCompleteDelegate(room_PollRoomComplete);
 			this.Configuration.GetSiteByName(site).Rooms.Add(room);
 			this.GridRooms.Add(room);
@@ -783,7 +783,7 @@ namespace Telvilor.SiteKeeper.Management
 			return list;
 		}
 
-		public void SetPasswords(string ip, string p)
+		public void SetPasswords(string ip, string password)
 		{
 			foreach (Site site in this.Configuration.Sites)
 			{
@@ -791,7 +791,7 @@ namespace Telvilor.SiteKeeper.Management
 				{
 					if (room.IP.Equals(ip))
 					{
-						room.LoginPassword = p;
+						room.LoginPassword = password;
 						return;
 					}
 				}
@@ -915,7 +915,7 @@ namespace Telvilor.SiteKeeper.Management
 				foreach (Room room in site.Rooms)
 				{
 					room.AlertArrived += new Room.AlertArrivedDelegate(room_AlertArrived);
-					room.RoomError += new Room.RoomErrorDelegate(room_CommandTimeOut);
+					room.RoomError += new Room.RoomErrorDelegate(room_RoomError);
 					room.PollRoomComplete += new Room.PollRoomCompleteDelegate(room_PollRoomComplete);
 				}
 			}
