@@ -117,19 +117,13 @@ namespace Telvilor.KNet.Connectivity
         /// </summary>
         public override string Receive()
         {
-            var receiveBytes = new byte[2048];
             var remoteIpEndPoint = new IPEndPoint(IPAddress, Port);
-
-            var response = string.Empty;
 
             try
             {
                  UdpSocket.Client.Blocking = true;
-                 // Receive replaces the preallocated buffer with a new array sized to the
-                 // datagram, so datagram length is not capped at 2048.
-                 receiveBytes = UdpSocket.Receive(ref remoteIpEndPoint); //waiting for response....
-                 response = Encoding.ASCII.GetString(receiveBytes);
-                return response;
+                 var receiveBytes = UdpSocket.Receive(ref remoteIpEndPoint); //waiting for response....
+                 return Encoding.ASCII.GetString(receiveBytes);
             }
             catch (SocketException ex)
             {

@@ -221,7 +221,7 @@ namespace Telvilor.SiteKeeper.DB
 
         public void FilterLogRecords()
         {
-            DataTable dt = new DataTable();
+            DataTable dt;
 
             try
             {
@@ -243,7 +243,6 @@ namespace Telvilor.SiteKeeper.DB
                 logRecords = ParseDataTableToBiningList(dt);
                 logRecords = IfNeedDeleteExtraRecords(logRecords);
                 dt.Dispose();
-                dt = null;
             }
 
             // force GC to collect memory just in case something is left from previous filtering 
@@ -336,7 +335,7 @@ namespace Telvilor.SiteKeeper.DB
         {
             ExcelExporter.Instance.SheetName = "Log";
 
-            DataTable dt = new DataTable();
+            DataTable dt;
             try
             {
                 dt = GetLogRecords();
@@ -510,7 +509,7 @@ namespace Telvilor.SiteKeeper.DB
         {
             string adminPass = string.Empty;  
 
-            string command = string.Format("SELECT Password From Users where Role = 'ADMIN'");
+            string command = "SELECT Password From Users where Role = 'ADMIN'";
 
             try
             {
@@ -562,7 +561,6 @@ namespace Telvilor.SiteKeeper.DB
                 SQLiteDataAdapter da = new SQLiteDataAdapter(sqlCommand);
                 da.Fill(dataTable);
                 da.Dispose();
-                da = null;
             }
 
             return dataTable;

@@ -135,8 +135,7 @@ namespace Telvilor.SiteKeeper.DB
 
         private void WriteDateCell(int row, int col, DateTime value, int formatIndex)
         {
-            DateTime temp = new DateTime(1899, 12, 31);
-            TimeSpan span = value - temp;
+            TimeSpan span = value - new DateTime(1899, 12, 31);
             ushort val = (ushort)(span.Days+1);
 
             ushort[] x = new ushort[] { 0x02, 0x0009, 0x0000, 0x0000 };
@@ -144,8 +143,7 @@ namespace Telvilor.SiteKeeper.DB
             x[3] = (ushort)col;
             WriteUshortArray(x);
             writer.Write((byte)0);
-            byte b5 = (byte)(formatIndex & 0x3f);
-            writer.Write(b5);
+            writer.Write((byte)(formatIndex & 0x3f));
             writer.Write((byte)0);
             writer.Write(val);
         }

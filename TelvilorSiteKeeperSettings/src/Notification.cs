@@ -193,9 +193,7 @@ namespace Telvilor.SiteKeeper.Settings
                 return false;
             for (int i = 0; i < AlertGroups.Count; i++)
             {
-                var alertgroup = AlertGroups[i];
-                var nalertgroups = notification.AlertGroups[i];
-                if (!alertgroup.Equals(nalertgroups))
+                if (!AlertGroups[i].Equals(notification.AlertGroups[i]))
                     return false;
             }
 
@@ -203,9 +201,7 @@ namespace Telvilor.SiteKeeper.Settings
                 return false;
             for (int i = 0; i < AlertTypes.Count; i++)
             {
-                var alert = AlertTypes[i];
-                var nalet = notification.AlertTypes[i];
-                if (!alert.Equals(nalet))
+                if (!AlertTypes[i].Equals(notification.AlertTypes[i]))
                     return false;
             }
 
@@ -213,9 +209,7 @@ namespace Telvilor.SiteKeeper.Settings
                 return false;
             for (int i = 0; i < IPs.Count; i++)
             {
-                var ip = IPs[i];
-                var nip = notification.IPs[i];
-                if (!ip.Equals(nip))
+                if (!IPs[i].Equals(notification.IPs[i]))
                     return false;
             }
             return true;

@@ -75,8 +75,7 @@ namespace Telvilor.SiteKeeper.Settings
         {
             if (obj != null && obj is SMTPSettings)
             {
-                var bobj = obj as SMTPSettings;
-                return this.Equals(bobj);
+                return this.Equals(obj as SMTPSettings);
             }
             return false;
         }

@@ -99,9 +99,7 @@ namespace Telvilor.SiteKeeper.Settings
             // unequal.
             for (int i = 0; i < Notifications.Count; i++)
             {
-                var notification1 = Notifications[i];
-                var notification2 = settings.Notifications[i];
-                if (!notification1.Equals(notification2))
+                if (!Notifications[i].Equals(settings.Notifications[i]))
                     return false;
             }
             return true;

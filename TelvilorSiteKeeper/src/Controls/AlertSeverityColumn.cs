@@ -16,8 +16,7 @@ namespace Telvilor.SiteKeeper.Controls
 
         public override object Clone()
         {
-            AlertSeverityColumn clone = base.Clone() as AlertSeverityColumn;
-            return clone;
+            return base.Clone();
         }
     }
 
@@ -25,8 +24,7 @@ namespace Telvilor.SiteKeeper.Controls
     {
         public override object Clone()
         {
-            AlertSeverityCell clone = base.Clone() as AlertSeverityCell;
-            return clone;
+            return base.Clone();
         }
 
         protected override void Paint(System.Drawing.Graphics graphics, System.Drawing.Rectangle clipBounds, System.Drawing.Rectangle cellBounds, int rowIndex, DataGridViewElementStates cellState, object value, object formattedValue, string errorText, DataGridViewCellStyle cellStyle, DataGridViewAdvancedBorderStyle advancedBorderStyle, DataGridViewPaintParts paintParts)

@@ -10,8 +10,7 @@ namespace Telvilor.SiteKeeper.Controls
     {
         public override object Clone()
         {
-            DisplayStatusCell cell = base.Clone() as DisplayStatusCell;
-            return cell;
+            return base.Clone();
         }
 
         // Override the Paint method to draw our cell.
@@ -41,28 +40,28 @@ namespace Telvilor.SiteKeeper.Controls
 			switch (value.Status)
             {
                 case Status.ERROR:
-                    image = Telvilor.SiteKeeper.Properties.Resources.error;
+                    image = Resources.error;
                     break;
                 case Status.Idle:
-                    image = Telvilor.SiteKeeper.Properties.Resources.ico_idle;
+                    image = Resources.ico_idle;
                     break;
                 case Status.NOTICE:
-                    image = Telvilor.SiteKeeper.Properties.Resources.Notice;                      
+                    image = Resources.Notice;                      
                     break;
                 case Status.On:
-                    image = Telvilor.SiteKeeper.Properties.Resources.ico_on;
+                    image = Resources.ico_on;
                     break;
                 case Status.WARNING:
-                    image = Telvilor.SiteKeeper.Properties.Resources.warning;
+                    image = Resources.warning;
                     break;
                 // Alert shares the warning icon.
                 case Status.Alert:
-                    image = Telvilor.SiteKeeper.Properties.Resources.warning;
+                    image = Resources.warning;
                     break;
                 // Unknown and any unlisted status show the error icon.
                 case Status.UNKNOWN:
                 default:
-                    image = Telvilor.SiteKeeper.Properties.Resources.error;
+                    image = Resources.error;
                     break;
             }
             

@@ -10,8 +10,7 @@ namespace Telvilor.SiteKeeper.Controls
 
         public override object Clone()
         {
-            DisplayStatusColumn columnClone = base.Clone() as DisplayStatusColumn;
-            return columnClone;
+            return base.Clone();
         }
     }
 }

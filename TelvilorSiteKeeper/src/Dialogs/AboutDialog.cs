@@ -1,6 +1,5 @@
 using System;
 using System.Diagnostics;
-using System.Reflection;
 using System.Windows.Forms;
 
 using Telvilor.SiteKeeper.Localization;
@@ -30,11 +29,8 @@ namespace Telvilor.SiteKeeper.Dialogs
 
         public void Localize()
         {
-            Version version = System.Reflection.Assembly.GetExecutingAssembly().GetName().Version;
-            string fileVersion = System.Windows.Forms.Application.ProductVersion;
-
             // The window title is replaced by the product version.
-            Text = fileVersion;
+            Text = Application.ProductVersion;
             rchTelvilorIntro.Text = "Site-CTRL" + LocalizationSiteKeeper.about_intro;
         }
 

@@ -170,9 +170,7 @@ namespace Telvilor.SiteKeeper.Management
 
 				for (int j = 0; j < Sites[i].Rooms.Count; j++)
 				{
-					Room room1 = Sites[i].Rooms[j];
-					Room room2 = obj.Sites[i].Rooms[j];
-					if (!room1.Equals(room2))
+					if (!Sites[i].Rooms[j].Equals(obj.Sites[i].Rooms[j]))
 						return false;
 				}
 			}

@@ -10,6 +10,7 @@ using System.Text.RegularExpressions;
 using System.Configuration;
 using Telvilor.SiteKeeper.Settings.Exceptions;
 using Telvilor.SiteKeeper.RoomManagement;
+using Telvilor.SiteKeeper.RoomManagement.Exceptions;
 using Telvilor.SiteKeeper.Settings;
 
 namespace Telvilor.SiteKeeper.Management 
@@ -20,7 +21,7 @@ namespace Telvilor.SiteKeeper.Management
 	/// </summary>
 	public sealed class Manager 
 	{
-		public delegate void DeviceRequestErrorHandler(Telvilor.SiteKeeper.RoomManagement.Exceptions.LogException exc);
+		public delegate void DeviceRequestErrorHandler(LogException exc);
 		public delegate void DeviceRequestCompleteHandler();
 		public delegate void DeviceAlertResponseHandler(string ip, string alertGroup, StatusInfo alertType, int severity);
 
@@ -216,14 +217,14 @@ namespace Telvilor.SiteKeeper.Management
             }
             catch (Exception ex)
             {
-                SiteKeeper.RoomManagement.Tracing.WriteTrace(mainSwitch.TraceError, DateTime.Now, "SendMails", ex);
+                Tracing.WriteTrace(mainSwitch.TraceError, DateTime.Now, "SendMails", ex);
             }
-            if (_DeviceAlertResponseEvent != null) _DeviceAlertResponseEvent((string)ip, alertGroup, (StatusInfo)alert, (int)severity);
+            if (_DeviceAlertResponseEvent != null) _DeviceAlertResponseEvent(ip, alertGroup, alert, (int)severity);
 		}
 
 		void room_RoomError(string ip, string details, string group)
 		{
-			if (_DeviceRequestErrorEvent != null) _DeviceRequestErrorEvent(new SiteKeeper.RoomManagement.Exceptions.LogException(group, details, (string)ip, StatusType.Error));
+			if (_DeviceRequestErrorEvent != null) _DeviceRequestErrorEvent(new LogException(group, details, ip, StatusType.Error));
 		}
 
 		void room_PollRoomComplete()
@@ -282,7 +283,7 @@ namespace Telvilor.SiteKeeper.Management
                         }
                         catch (EmailNotificationException ex)
                         {
-                            RoomManagement.Tracing.WriteTrace(Manager.sendEmailSwitch.TraceError, DateTime.Now, "SendMails", ex);
+                            Tracing.WriteTrace(Manager.sendEmailSwitch.TraceError, DateTime.Now, "SendMails", ex);
                         }
 	                });
                     thread.Start();
@@ -452,7 +453,7 @@ namespace Telvilor.SiteKeeper.Management
 			for (int i = 0; i < roomCount; i++)
 			{
 				Room room = site.Rooms[roomCount - i - 1];
-                SiteKeeper.RoomManagement.Tracing.WriteTrace(mainSwitch.TraceInfo, DateTime.Now, "RemoveRoom", "before stop listen",
+                Tracing.WriteTrace(mainSwitch.TraceInfo, DateTime.Now, "RemoveRoom", "before stop listen",
                     Thread.CurrentThread.ManagedThreadId.ToString(), room.IP);
                 // Stops the room's processes and listening before it is detached, so that no
                 // further events arrive from it.
@@ -480,7 +481,7 @@ namespace Telvilor.SiteKeeper.Management
 				{
 					if (room.IP.Equals(ip))
 					{
-                        SiteKeeper.RoomManagement.Tracing.WriteTrace(mainSwitch.TraceInfo, DateTime.Now, "RemoveRoom", "before stop listen",
+                        Tracing.WriteTrace(mainSwitch.TraceInfo, DateTime.Now, "RemoveRoom", "before stop listen",
                             Thread.CurrentThread.ManagedThreadId.ToString(), ip);
 
                         room.StopAllProcess();
@@ -555,21 +556,21 @@ namespace Telvilor.SiteKeeper.Management
 			Room room = this.Configuration.GetRoomByIP(ip);
 			if (room == null)
 			{
-                SiteKeeper.RoomManagement.Tracing.WriteTrace(pollSwitch.TraceError, DateTime.Now, "Poll", Manager.MESS_NOT_EXIST_ROOM,
+                Tracing.WriteTrace(pollSwitch.TraceError, DateTime.Now, "Poll", Manager.MESS_NOT_EXIST_ROOM,
                     Thread.CurrentThread.ManagedThreadId.ToString(), ip);
-                throw new SiteKeeper.RoomManagement.Exceptions.LogException(Manager.MESS_POLL_ERROR, Manager.MESS_NOT_EXIST_ROOM,
-                    (string)ip, StatusType.Error);
+                throw new LogException(Manager.MESS_POLL_ERROR, Manager.MESS_NOT_EXIST_ROOM,
+                    ip, StatusType.Error);
 			}
 			try
 			{
-                SiteKeeper.RoomManagement.Tracing.WriteTrace(pollSwitch.TraceInfo, DateTime.Now, "Poll", "Call Room Pool.",
+                Tracing.WriteTrace(pollSwitch.TraceInfo, DateTime.Now, "Poll", "Call Room Pool.",
                     Thread.CurrentThread.ManagedThreadId.ToString(), ip);
 				room.Poll(this.ConfigurationReceiveTimeout, this.ConfigurationDevicePort, loadPoll);
 			}
-			catch (SiteKeeper.RoomManagement.Exceptions.RoomCommandException ex)
+			catch (RoomCommandException ex)
 			{
-                SiteKeeper.RoomManagement.Tracing.WriteTrace(pollSwitch.TraceError, DateTime.Now, "Poll", (Exception)ex, Thread.CurrentThread.ManagedThreadId.ToString());
-                throw new SiteKeeper.RoomManagement.Exceptions.LogException(Manager.MESS_POLL_ERROR, ex.Message, (string)ip, StatusType.Error);
+                Tracing.WriteTrace(pollSwitch.TraceError, DateTime.Now, "Poll", ex, Thread.CurrentThread.ManagedThreadId.ToString());
+                throw new LogException(Manager.MESS_POLL_ERROR, ex.Message, ip, StatusType.Error);
 			}
 		}
 
@@ -587,10 +588,10 @@ namespace Telvilor.SiteKeeper.Management
 					{
 						room.Poll(this.ConfigurationReceiveTimeout, this.ConfigurationDevicePort, loadPoll);
 					}
-					catch (SiteKeeper.RoomManagement.Exceptions.RoomCommandException ex)
+					catch (RoomCommandException ex)
 					{
-                        SiteKeeper.RoomManagement.Tracing.WriteTrace(pollSwitch.TraceError, DateTime.Now, "Poll", (Exception)ex, Thread.CurrentThread.ManagedThreadId.ToString());
-                        throw new SiteKeeper.RoomManagement.Exceptions.LogException(Manager.MESS_POLL_ERROR, ex.Message, (string)room.IP, StatusType.Error);
+                        Tracing.WriteTrace(pollSwitch.TraceError, DateTime.Now, "Poll", ex, Thread.CurrentThread.ManagedThreadId.ToString());
+                        throw new LogException(Manager.MESS_POLL_ERROR, ex.Message, room.IP, StatusType.Error);
 					}
 				}
 			}
@@ -598,36 +599,36 @@ namespace Telvilor.SiteKeeper.Management
 
 		public void ShutdownRoom(string ip)
 		{
-            SiteKeeper.RoomManagement.Tracing.WriteTrace(mainSwitch.TraceInfo, DateTime.Now, "ShutdownRoomWorkerHandle", "Get Room by IP."
+            Tracing.WriteTrace(mainSwitch.TraceInfo, DateTime.Now, "ShutdownRoomWorkerHandle", "Get Room by IP."
                                                         , Thread.CurrentThread.ManagedThreadId.ToString(), ip);
 			Room room = this.Configuration.GetRoomByIP(ip);
 			if (room == null)
-				throw new SiteKeeper.RoomManagement.Exceptions.LogException(Manager.MESS_SHUTDOWN_ERROR, Manager.MESS_NOT_EXIST_ROOM,
-                    (string)ip, StatusType.Error);
+				throw new LogException(Manager.MESS_SHUTDOWN_ERROR, Manager.MESS_NOT_EXIST_ROOM,
+                    ip, StatusType.Error);
 			try
 			{
 				room.ShutDown();
 			}
-			catch (SiteKeeper.RoomManagement.Exceptions.RoomCommandException ex)
+			catch (RoomCommandException ex)
 			{
-				throw new SiteKeeper.RoomManagement.Exceptions.LogException(Manager.MESS_SHUTDOWN_ERROR, ex.Message, (string)ip, StatusType.Error);
+				throw new LogException(Manager.MESS_SHUTDOWN_ERROR, ex.Message, ip, StatusType.Error);
 			}
 		}
 
 		public void TurnOnRoom(string ip)
 		{
-            SiteKeeper.RoomManagement.Tracing.WriteTrace(mainSwitch.TraceInfo, DateTime.Now, "TurnOnRoomWorkerHandle", "Get Room by K-Gate IP.",
+            Tracing.WriteTrace(mainSwitch.TraceInfo, DateTime.Now, "TurnOnRoomWorkerHandle", "Get Room by K-Gate IP.",
                 Thread.CurrentThread.ManagedThreadId.ToString(), ip);
 			Room room = this.Configuration.GetRoomByIP(ip);
 			if (room == null)
-                throw new SiteKeeper.RoomManagement.Exceptions.LogException(Manager.MESS_TURNON_ERROR, Manager.MESS_NOT_EXIST_ROOM, (string)ip, StatusType.Error);
+                throw new LogException(Manager.MESS_TURNON_ERROR, Manager.MESS_NOT_EXIST_ROOM, ip, StatusType.Error);
 			try
 			{
 				room.TurnOn();
 			}
-			catch (SiteKeeper.RoomManagement.Exceptions.RoomCommandException ex)
+			catch (RoomCommandException ex)
 			{
-                throw new SiteKeeper.RoomManagement.Exceptions.LogException(Manager.MESS_TURNON_ERROR, ex.Message, (string)ip, StatusType.Error);
+                throw new LogException(Manager.MESS_TURNON_ERROR, ex.Message, ip, StatusType.Error);
 			}
 		}
 
@@ -832,10 +833,10 @@ namespace Telvilor.SiteKeeper.Management
 					{
 						room.HandShake(this.ConfigurationReceiveTimeout, this.ConfigurationDevicePort);
 					}
-					catch (SiteKeeper.RoomManagement.Exceptions.RoomCommandException ex)
+					catch (RoomCommandException ex)
 					{
-                        SiteKeeper.RoomManagement.Tracing.WriteTrace(pollSwitch.TraceError, DateTime.Now, "HandShake", (Exception)ex, Thread.CurrentThread.ManagedThreadId.ToString());
-                        if (_DeviceRequestErrorEvent != null) _DeviceRequestErrorEvent(new SiteKeeper.RoomManagement.Exceptions.LogException(Manager.MESS_HANDSHAKE_ERROR, ex.Message, (string)room.IP, StatusType.Error));
+                        Tracing.WriteTrace(pollSwitch.TraceError, DateTime.Now, "HandShake", ex, Thread.CurrentThread.ManagedThreadId.ToString());
+                        if (_DeviceRequestErrorEvent != null) _DeviceRequestErrorEvent(new LogException(Manager.MESS_HANDSHAKE_ERROR, ex.Message, room.IP, StatusType.Error));
                         return;
 					}
 				}

@@ -15,7 +15,7 @@ namespace Telvilor.SiteKeeper.RoomManagement.Commands
         public MemCommand(IPConnection connection, CompleteParserHandlerDelegate handler)
             : base(connection, handler)
         {
-            Name = string.Format("{0}?", "MEM");
+            Name = "MEM?";
         }
 
         #endregion
@@ -44,7 +44,7 @@ namespace Telvilor.SiteKeeper.RoomManagement.Commands
                                 // Appends to the desktop file, creating it if absent; any write
                                 // failure is swallowed by the catch below.
                                 using (StreamWriter sw = new StreamWriter(txtPath, true))
-                                    sw.Write(Environment.NewLine + DateTime.Now + " - " + "MEM" + ":" + stat);
+                                    sw.Write(Environment.NewLine + DateTime.Now + " - MEM:" + stat);
                             }
                         }
                     }

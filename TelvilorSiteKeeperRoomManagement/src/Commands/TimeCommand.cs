@@ -13,8 +13,6 @@ namespace Telvilor.SiteKeeper.RoomManagement.Commands
         public TimeCommand(IPConnection connection, CompleteParserHandlerDelegate handler)
             : base(connection, handler)
         {
-            Connection = connection;
-            Name = string.Empty;            
         }
 
         #endregion
