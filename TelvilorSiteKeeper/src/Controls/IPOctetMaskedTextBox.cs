@@ -43,12 +43,12 @@ namespace Telvilor.SiteKeeper.Controls
                 return;
             }
 
-            // When the box is full and the caret is at the end, a top-row digit (48–57) or numpad
-            // digit (96–105) goes to the next octet. The value passed is the key name, such as
-            // "D5" or "NumPad5", not the bare digit.
+            // When the box is full and the caret is at the end, a top-row digit (D0–D9) or numpad
+            // digit (NumPad0–NumPad9) goes to the next octet. The value passed is the key name,
+            // such as "D5" or "NumPad5", not the bare digit.
             if (this.Text.Length == 3 && this.SelectionStart == 3)
             {
-                if ((e.KeyValue >= 48 && e.KeyValue <= 57) || (e.KeyValue >= 96 && e.KeyValue <= 105))
+                if ((e.KeyCode >= Keys.D0 && e.KeyCode <= Keys.D9) || (e.KeyCode >= Keys.NumPad0 && e.KeyCode <= Keys.NumPad9))
                 {
                     if (PassValueToNextOctet != null) PassValueToNextOctet(e.KeyData.ToString());
                         return;

@@ -855,10 +855,10 @@ namespace Telvilor.SiteKeeper.Management
 			}
 			if (this.handshakeTimer == null)
 			{
-				this.handshakeTimer = new System.Threading.Timer(new TimerCallback(this.InvokeHandshake), null, 0, this.ConfigurationHandshakeInterval * HANDSHAKE_CONVERT_FACTOR);
+				this.handshakeTimer = new System.Threading.Timer(new TimerCallback(this.InvokeHandshake), null, FIRST_HANDSHAKE_DELAY, this.ConfigurationHandshakeInterval * HANDSHAKE_CONVERT_FACTOR);
 				return;
 			}
-			this.handshakeTimer.Change(0, this.ConfigurationHandshakeInterval * HANDSHAKE_CONVERT_FACTOR);
+			this.handshakeTimer.Change(FIRST_HANDSHAKE_DELAY, this.ConfigurationHandshakeInterval * HANDSHAKE_CONVERT_FACTOR);
 		}
 
 	    /// <summary>
