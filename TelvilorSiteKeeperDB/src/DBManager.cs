@@ -136,9 +136,9 @@ namespace Telvilor.SiteKeeper.DB
                     return MessageStatus.NONE;
 
 
-                foreach (var row in dataTable.Rows)
+                foreach (DataRow row in dataTable.Rows)
                 {
-                    if (int.Parse((row as DataRow)["Read"].ToString()) == 0)
+                    if (int.Parse(row["Read"].ToString()) == 0)
                         return MessageStatus.HAS_UNREAD;
                 }
 
